@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class ObracanieDoKamery : MonoBehaviour {
+
+	// Update is called once per frame
+	void LateUpdate () {
+
+        Vector3 dd = Camera.main.transform.position;
+        // Uses the camera's x and y but keeps its own z.
+        transform.LookAt(new Vector3(dd.x, dd.y, transform.position.z));
+
+	}
+}
