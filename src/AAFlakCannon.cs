@@ -7,7 +7,7 @@ public class AAFlakCannon : MonoBehaviour {
 	public GameObject shell;
 
 	private MouseRotate rider;
-	private AAShooter dook;
+	private LookDouble dook;
 	
 	public GameObject rideobject;
 	public int shootnumber;
@@ -17,7 +17,7 @@ public class AAFlakCannon : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		rider = rideobject.GetComponent<MouseRotate>();
-		dook = transform.parent.GetComponent<AAShooter>();
+		dook = transform.parent.GetComponent<LookDouble>();
 	}
 
 	// Update is called once per frame
