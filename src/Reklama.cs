@@ -1,5 +1,8 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+using UnityEngine.Analytics;
 using UnityEngine.Video;
 using AOT;
 
@@ -96,6 +99,12 @@ public class AnalitykaUnity : MonoBehaviour {
 
 	public void JakaZaladowanoScene(string nazwaSceny = "")
 	{
+		// Without a name the active scene is reported.
+		if (nazwaSceny == "")
+			nazwaSceny = SceneManager.GetActiveScene().name;
+		Dictionary<string, object> info = new Dictionary<string, object>();
+		info.Add(nazwaSceny, 1);
+		Analytics.CustomEvent("ZaladowanaScena", info);
 	}
 
 }

@@ -94,6 +94,7 @@ public class UstawieniaGry : MonoBehaviour {
 	void Start ()
     {
         psp.niePokazujNigdyNextLevel = czyOstatniaMisja;
+        psp.ug = this;
         for (int i = 0; i < strzalka.Length; i++)
         {
             im[i] = strzalka[i].GetComponent<Image>();

@@ -67,9 +67,10 @@ public class ZarzadzanieWrogiem : MonoBehaviour
                 d = 0f;
             }            
            
-                // A reduction of d percent lowers only the bar's maximum; e.g. energy 100 with d =
-                // 10 gives max 90, so a full-health bar starts at 100/90, wider than full.
+                // A reduction of d percent lowers the energy and the bar's maximum alike; e.g.
+                // energy 100 with d = 10 gives 90 of 90.
                 maxEnergia = energia - (energia * (d/100));
+                energia = maxEnergia;
             
             czerwony.transform.localScale = new Vector3(1.0f, 0.2f, 3);
             czerwony.SetActive(false);

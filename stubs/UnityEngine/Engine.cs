@@ -62,14 +62,19 @@ namespace UnityEngine
 
         internal static void RequestScene(string name) => pendingScene = name;
 
-        /// <summary>One frame of dt real seconds.</summary>
-        public static void Frame(float dt = 1f / 30f)
+        /// <summary>One frame of dt real seconds; events (a click) are delivered after Start, before Update.</summary>
+        public static void Frame(float dt = 1f / 30f, Action events = null)
         {
             Time.Advance(dt);
             Input.BeginFrame();
             List<MonoBehaviour> list = Behaviours();
             foreach (MonoBehaviour mb in list)
                 if (Live(mb) && !mb.started) { mb.started = true; Send(mb, "Start"); }
+            if (events != null)
+            {
+                try { events(); }
+                catch (Exception e) { LogException(e); }
+            }
             foreach (MonoBehaviour mb in list)
                 if (Live(mb) && mb.started) Send(mb, "Update");
             RunCoroutines();
@@ -313,6 +318,7 @@ namespace UnityEngine
             finally { loading = false; }
             Print($"[Scene] {name} loaded");
             foreach (GameObject g in roots.ToArray()) AwakeTree(g);
+            SceneManager.RaiseLoaded();
         }
 
         internal static bool Loading => loading;
@@ -359,7 +365,7 @@ namespace UnityEngine
             for (Type t = src.GetType(); t != null && t != typeof(Object) && t != typeof(object); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsNotSerialized || f.IsInitOnly) continue;
+                    if (f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly) continue;
                     bool engine = f.DeclaringType.Assembly == typeof(Object).Assembly;
                     if (!engine && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
                     f.SetValue(dst, Remap(f.GetValue(src), map));
@@ -502,8 +508,14 @@ namespace UnityEngine.SceneManagement
         public int buildIndex { get; internal set; }
     }
 
+    public enum LoadSceneMode { Single, Additive }
+
     public static class SceneManager
     {
+        /// <summary>Raised once a scene has loaded and its objects have woken.</summary>
+        public static event Events.UnityAction<Scene, LoadSceneMode> sceneLoaded;
+        internal static void RaiseLoaded() => sceneLoaded?.Invoke(GetActiveScene(), LoadSceneMode.Single);
+
         /// <summary>Loaded at the end of the frame, as the engine does.</summary>
         public static void LoadScene(string sceneName) => StandIn.RequestScene(sceneName);
         public static void LoadScene(int sceneBuildIndex) => StandIn.RequestScene(StandIn.buildList[sceneBuildIndex]);

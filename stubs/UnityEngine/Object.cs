@@ -47,6 +47,13 @@ namespace UnityEngine
             if (g != null) g.transform.root.gameObject.kept = true;
         }
 
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            List<T> list = new List<T>();
+            foreach (Component c in StandIn.SceneComponents()) if (c is T t) list.Add(t);
+            return list.ToArray();
+        }
+
         public static T FindObjectOfType<T>() where T : Object
         {
             foreach (Component c in StandIn.SceneComponents())
@@ -72,6 +79,13 @@ namespace UnityEngine
             tr = new Transform();
             Attach(tr);
             if (inScene) StandIn.AddRoot(this);
+        }
+
+        /// <summary>The first active object of that name in the scene.</summary>
+        public static GameObject Find(string name)
+        {
+            foreach (Component c in StandIn.SceneComponents()) if (c is Transform && c.gameObject.name == name) return c.gameObject;
+            return null;
         }
 
         public Transform transform => tr;
@@ -118,6 +132,12 @@ namespace UnityEngine
         {
             foreach (Component c in components) if (!c.destroyed && c is T t) return t;
             return null;
+        }
+        public T[] GetComponents<T>() where T : class
+        {
+            List<T> list = new List<T>();
+            foreach (Component c in components) if (!c.destroyed && c is T t) list.Add(t);
+            return list.ToArray();
         }
         public Component GetComponent(Type type)
         {
@@ -168,6 +188,7 @@ namespace UnityEngine
         public bool CompareTag(string t) => go.tag == t;
         public T GetComponent<T>() where T : class => go.GetComponent<T>();
         public Component GetComponent(Type type) => go.GetComponent(type);
+        public T[] GetComponents<T>() where T : class => go.GetComponents<T>();
         public T GetComponentInChildren<T>() where T : class => go.GetComponentInChildren<T>();
         public T[] GetComponentsInChildren<T>() where T : class => go.GetComponentsInChildren<T>();
         public T GetComponentInParent<T>() where T : class => go.GetComponentInParent<T>();
