@@ -65,6 +65,8 @@ namespace UnityEngine
         /// <summary>One frame of dt real seconds; events (a click) are delivered after Start, before Update.</summary>
         public static void Frame(float dt = 1f / 30f, Action events = null)
         {
+            // A scene asked for during the last frame loads at the start of this one.
+            LoadPending();
             Time.Advance(dt);
             Input.BeginFrame();
             List<MonoBehaviour> list = Behaviours();
@@ -89,7 +91,6 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in Behaviours())
                 if (Live(mb) && mb.started) Send(mb, "LateUpdate");
             DestroyDue();
-            LoadPending();
             Input.EndFrame();
         }
 
@@ -516,7 +517,7 @@ namespace UnityEngine.SceneManagement
         public static event Events.UnityAction<Scene, LoadSceneMode> sceneLoaded;
         internal static void RaiseLoaded() => sceneLoaded?.Invoke(GetActiveScene(), LoadSceneMode.Single);
 
-        /// <summary>Loaded at the end of the frame, as the engine does.</summary>
+        /// <summary>Loaded at the start of the next frame, as the engine does.</summary>
         public static void LoadScene(string sceneName) => StandIn.RequestScene(sceneName);
         public static void LoadScene(int sceneBuildIndex) => StandIn.RequestScene(StandIn.buildList[sceneBuildIndex]);
         public static int sceneCountInBuildSettings => StandIn.buildList.Count;
