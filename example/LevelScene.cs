@@ -262,8 +262,8 @@ public static partial class Scenes
         bar.AddComponent<ObracanieDoKamery>();
         ZarzadzanieWrogiem zw = v.AddComponent<ZarzadzanieWrogiem>();
         zw.typPojazdu = typ;
-        zw.speed = 8;
-        zw.energia = typ == TypPojazdu.zPolemSilowym ? 20 : 10;
+        zw.speed = 6;
+        zw.energia = typ == TypPojazdu.zPolemSilowym ? 5 : 3;
         zw.ileKasyZaZniszczenie = typ == TypPojazdu.zwykly ? 10 : 20;
         zw.eksplozja = explosion;
         zw.czerwony = Build.Obj("HealthBarRed", bar.transform);
@@ -273,5 +273,105 @@ public static partial class Scenes
         return zw;
     }
 
-    static void BuildSpots(IleMamGolda img) { }
+    static readonly Vector3[] spotPlace = { new Vector3(100, 0, 150), new Vector3(120, 0, 150), new Vector3(100, 0, 190) };
+
+    /// <summary>Three turret spots: the first two cover both paths, the third the training dummy.</summary>
+    static void BuildSpots(IleMamGolda img)
+    {
+        TabelaParametrow table = img.GetComponent<TabelaParametrow>();
+        GameObject flash = Effect("Flash", 0.1f), hole = Effect("Hole", 2f), blast = Effect("RocketExplosion", 1f);
+        GameObject rocket = StandIn.Prefab("Rocket");
+        LotRakiety lot = rocket.AddComponent<LotRakiety>();
+        lot.aS = rocket.AddComponent<AudioSource>();
+        lot.mr = rocket.AddComponent<MeshRenderer>();
+        lot.layer = 1 << EnemyLayer;
+        lot.ogien = Build.Obj("Fire", rocket.transform, default, false);
+        lot.wybuch = blast;
+        GameObject sensor = Build.Obj("Sensor", rocket.transform);
+        BoxCollider sensorBox = sensor.AddComponent<BoxCollider>();
+        sensorBox.isTrigger = true;
+        sensorBox.size = new Vector3(0.5f, 0.5f, 1);
+        sensor.AddComponent<DetonujNaOslonie>().lr = lot;
+
+        for (int n = 0; n < spotPlace.Length; n++)
+        {
+            string name = "Spot" + (n + 1);
+            GameObject spot = Build.Obj(name, null, spotPlace[n]);
+            BoxCollider click = spot.AddComponent<BoxCollider>();
+            click.center = new Vector3(0, 1, 0);
+            click.size = new Vector3(4, 2, 4);
+            spot.AddComponent<TabelaParametrow>();
+            Animation silo = spot.AddComponent<Animation>();
+            silo.AddClip(Build.Clip(1f), "SiloOpen");
+            ZnajdzIZniszcz ziz = spot.AddComponent<ZnajdzIZniszcz>();
+            ziz.animOtwieranieSilosu = silo;
+            ziz.mask = 1 << EnemyLayer;
+            GameObject range = Build.Obj(name + " range", spot.transform);
+            BoxCollider reach = range.AddComponent<BoxCollider>();
+            reach.isTrigger = true;
+            reach.size = new Vector3(2, 0.5f, 2) * ziz.GetPobierzPromienRazenia();
+            ziz.cn = range.AddComponent<ColliderNiszcz>();
+            ziz.cn.ziz2 = ziz;
+            ziz.tymObracamyLewoPrawo = Build.Obj(name + " yaw", spot.transform, new Vector3(0, 1.5f, 0)).transform;
+            ziz.tymObracamyGoraDol = Build.Obj(name + " pitch", ziz.tymObracamyLewoPrawo).transform;
+            GameObject[][] models = new GameObject[4][];
+            for (int t = 0; t < 4; t++)
+            {
+                models[t] = new GameObject[4];
+                for (int l = 0; l < 4; l++) models[t][l] = Model(name, ziz, (TypDzialka)t, l, table, flash, hole, rocket);
+            }
+            ziz.turretDzialo = models[(int)TypDzialka.dzialko];
+            ziz.turretLaser = models[(int)TypDzialka.laser];
+            ziz.turretTesla = models[(int)TypDzialka.tesla];
+            ziz.turretWyrzutniaRakiet = models[(int)TypDzialka.rakieta];
+        }
+    }
+
+    /// <summary>One level's model of one turret type: its shot clip recoils the barrel, which holds the type's script.</summary>
+    static GameObject Model(string spot, ZnajdzIZniszcz ziz, TypDzialka typ, int level, TabelaParametrow table, GameObject flash, GameObject hole, GameObject rocket)
+    {
+        GameObject model = Build.Obj($"{spot} {typ} {level + 1}", ziz.tymObracamyGoraDol, default, false);
+        float length = 1f / table.Szybkostrzelnosc(typ, level);
+        AnimationClip clip = Build.Clip(length);
+        clip.SetCurve("Barrel", typeof(Transform), "localPosition.z",
+            new AnimationCurve(new Keyframe(0, 1), new Keyframe(length / 2, 0.6f), new Keyframe(length, 1)));
+        model.AddComponent<Animation>().AddClip(clip, "Shot");
+        GameObject barrel = Build.Obj("Barrel", model.transform, new Vector3(0, 0, 1));
+        barrel.AddComponent<AudioSource>();
+        LayerMask enemies = 1 << EnemyLayer;
+        if (typ == TypDzialka.dzialko || typ == TypDzialka.laser)
+        {
+            Strzal s = barrel.AddComponent<Strzal>();
+            s.ziz = ziz; s.zaczep = model.transform; s.mask = enemies;
+            s.dzialko = typ == TypDzialka.dzialko;
+            s.laser = typ == TypDzialka.laser;
+            s.blysk = flash; s.dziura = hole;
+            if (s.laser) barrel.AddComponent<LineRenderer>();
+        }
+        else if (typ == TypDzialka.rakieta)
+        {
+            StrzalRakieta r = barrel.AddComponent<StrzalRakieta>();
+            r.ziz = ziz; r.prefabRakiety = rocket; r.zaczep = barrel.transform; r.mask = enemies;
+        }
+        else
+        {
+            StrzalTesla t = barrel.AddComponent<StrzalTesla>();
+            t.ziz = ziz; t.mask = enemies;
+            t.target = Build.Obj("Target", barrel.transform, new Vector3(0, 0, 5));
+            for (int a = 0; a < 2; a++)
+            {
+                LighteningScript arc = Build.Add<LighteningScript>("Arc" + (a + 1), barrel.transform);
+                arc.gameObject.AddComponent<LineRenderer>();
+                arc.target = t.target.transform;
+            }
+        }
+        return model;
+    }
+
+    static GameObject Effect(string name, float seconds)
+    {
+        GameObject g = StandIn.Prefab(name);
+        g.AddComponent<DestroyCos>().czasSamozniszczenia = seconds;
+        return g;
+    }
 }

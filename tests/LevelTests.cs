@@ -55,9 +55,9 @@ public class LevelTests
         Assert.Single(Vehicles());
         p.Run("wait 2.5");
         Assert.Equal(3, Vehicles().Length);
-        p.Run("wait 12.7");
+        p.Run("wait 15.9");
         Assert.Equal("NEXT WAVE IN 3 SECONDS", Play.Text("WaveAlertText"));
-        p.Run("wait 3.5");
+        p.Run("wait 3");
         Assert.Equal("2/2", Play.Text("WaveCounter"));
         // The first of each of the wave's three batches.
         Assert.Equal(3, Vehicles().Length);
@@ -72,7 +72,7 @@ public class LevelTests
         Vector3 from = first.transform.position;
         p.Run("wait 2");
         Assert.True(first.transform.position.x > from.x + 10);
-        p.Run("wait 9");
+        p.Run("wait 13");
         Assert.True(first == null);
         Assert.Equal("17", Play.Text("Lives"));
         Assert.Empty(Vehicles());
@@ -154,7 +154,7 @@ public class LevelTests
         Assert.Equal(30f, PlayerPrefs.GetFloat("energia0"));
         p = new Play("Level_0", p.PrefsPath);
         Assert.Contains("obnizona energia wroga o: 30%", p.Run("click StartWave", "wait 3.2"));
-        Assert.Equal(7f, Vehicles()[0].energia, 3);
+        Assert.Equal(3 * 0.7f, Vehicles()[0].energia, 3);
         // A win stores 60, above the cap, so the next start is at full strength.
         Object.FindObjectOfType<UstawieniaGry>().ZapiszEnergie(true);
         Assert.DoesNotContain("obnizona", new Play("Level_0", p.PrefsPath).Run("wait 0.1"));
