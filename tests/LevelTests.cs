@@ -142,6 +142,8 @@ public class LevelTests
         p.Run("wait 1.1");
         Assert.Equal("VICTORY", Play.Text("ResultText"));
         Assert.False(Play.Shown("NextLevel"));
+        p.Run("click MenuButton", "wait 0.1");
+        Assert.Equal("Menu", StandIn.ActiveScene);
     }
 
     [Fact]

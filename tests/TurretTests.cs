@@ -109,6 +109,23 @@ public class TurretTests
     }
 
     [Fact]
+    public void TeslaArcsFollowItsTargetAndRestWithoutOne()
+    {
+        Play p = Level(2, 1000);
+        Buy(p, "Spot1", TypDzialka.tesla);
+        ZarzadzanieWrogiem v = Put(TypPojazdu.zwykly, 100, 158, 1000);
+        p.Run("wait 0.5");
+        LineRenderer arc = GameObject.Find("Arc1").GetComponent<LineRenderer>();
+        Vector3 end = arc.GetPosition(arc.positionCount - 1);
+        Assert.Equal(6, arc.positionCount);
+        Assert.True(Vector3.Distance(end, v.transform.position) < 3);
+        Object.Destroy(v.gameObject);
+        p.Run("wait 0.5");
+        Assert.Equal(2, arc.positionCount);
+        Assert.Equal(new Vector3(0, 0, 5), GameObject.Find("Target").transform.localPosition);
+    }
+
+    [Fact]
     public void LaserUncoversAPredator()
     {
         Play p = Level(2, 1000);
