@@ -14,6 +14,7 @@ public static partial class Scenes
         StandIn.RegisterScene("Start", BuildStart);
         StandIn.RegisterScene("Menu", BuildMenu);
         RegisterLevels();
+        StandIn.RegisterScene("Demo", BuildDemo, false);
         if (registered) return;
         registered = true;
         // The scenes that hold an AnalitykaUnity report themselves once loaded.
