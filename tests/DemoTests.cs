@@ -87,7 +87,7 @@ public class DemoTests
     {
         Play p = new Play("Demo");
         p.Run("mouse down", "wait 0.5", "mouse up");
-        Assert.Empty(Object.FindObjectsOfType<Transform>().Where(t => t.name.EndsWith("(Clone)")));
+        Assert.DoesNotContain(Object.FindObjectsOfType<Transform>(), t => t.name.EndsWith("(Clone)"));
 
         // The semi-automatic rifle fires once a press, the full-automatic one while held.
         Take(p, "RifleTurret");
