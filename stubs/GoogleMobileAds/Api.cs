@@ -8,15 +8,7 @@ namespace GoogleMobileAds.Api
 {
     public static class MobileAds
     {
-        public static bool initialized { get; private set; }
-
-        public static void Initialize(string appId)
-        {
-            initialized = true;
-            StandIn.Print("[Ads] MobileAds.Initialize " + appId);
-        }
-
-        static MobileAds() { StandIn.Resetting += () => initialized = false; }
+        public static void Initialize(string appId) => StandIn.Print("[Ads] MobileAds.Initialize " + appId);
     }
 
     public class AdRequest
@@ -29,16 +21,9 @@ namespace GoogleMobileAds.Api
         }
     }
 
-    public class Reward : EventArgs
-    {
-        public string Type { get; set; }
-        public double Amount { get; set; }
-    }
+    public class Reward : EventArgs { }
 
-    public class AdFailedToLoadEventArgs : EventArgs
-    {
-        public string Message { get; set; }
-    }
+    public class AdFailedToLoadEventArgs : EventArgs { }
 
     public class CustomNativeEventArgs : EventArgs { }
 
@@ -46,16 +31,12 @@ namespace GoogleMobileAds.Api
     {
         readonly string adUnitId;
         bool loaded;
-        public event EventHandler<EventArgs> OnAdLoaded;
-        public event EventHandler<EventArgs> OnAdClosed;
-
         public InterstitialAd(string adUnitId) { this.adUnitId = adUnitId; }
 
         public void LoadAd(AdRequest request)
         {
             loaded = true;
             StandIn.Print("[Ads] interstitial loaded " + adUnitId);
-            OnAdLoaded?.Invoke(this, EventArgs.Empty);
         }
 
         public bool IsLoaded() => loaded;
@@ -65,7 +46,6 @@ namespace GoogleMobileAds.Api
             if (!loaded) return;
             loaded = false;
             StandIn.Print("[Ads] interstitial shown " + adUnitId);
-            OnAdClosed?.Invoke(this, EventArgs.Empty);
         }
     }
 
@@ -80,28 +60,24 @@ namespace GoogleMobileAds.Api
         static RewardBasedVideoAd() { StandIn.Resetting += () => instance = null; }
         RewardBasedVideoAd() { }
 
-        public event EventHandler<EventArgs> OnAdLoaded;
         public event EventHandler<Reward> OnAdRewarded;
-        public event EventHandler<EventArgs> OnAdClosed;
 
         public void LoadAd(AdRequest request, string adUnitId)
         {
             this.adUnitId = adUnitId;
             loaded = true;
             StandIn.Print("[Ads] rewarded video loaded " + adUnitId);
-            OnAdLoaded?.Invoke(this, EventArgs.Empty);
         }
 
         public bool IsLoaded() => loaded;
 
-        /// <summary>Watched to the end: the reward is raised before the video closes.</summary>
+        /// <summary>Watched to the end: the reward is raised.</summary>
         public void Show()
         {
             if (!loaded) return;
             loaded = false;
             StandIn.Print("[Ads] rewarded video shown " + adUnitId);
-            OnAdRewarded?.Invoke(this, new Reward { Type = "reward", Amount = 1 });
-            OnAdClosed?.Invoke(this, EventArgs.Empty);
+            OnAdRewarded?.Invoke(this, new Reward());
         }
     }
 }

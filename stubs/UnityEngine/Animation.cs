@@ -8,7 +8,6 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
     public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
-    public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
 
     public struct Keyframe
     {
@@ -39,7 +38,6 @@ namespace UnityEngine
     public class AnimationClip : Object
     {
         internal readonly List<(string path, string property, AnimationCurve curve)> curves = new List<(string, string, AnimationCurve)>();
-        public bool legacy = true;
         public WrapMode wrapMode = WrapMode.Default;
         /// <summary>Settable here, since the stand-in has no clip files to read it from.</summary>
         public float length { get; set; }
@@ -61,7 +59,6 @@ namespace UnityEngine
         public bool enabled { get; set; }
         public WrapMode wrapMode { get; set; }
         public float length => clip.length;
-        public float normalizedTime { get => length > 0 ? time / length : 0; set => time = value * length; }
     }
 
     public class Animation : Behaviour, IEnumerable
@@ -95,23 +92,21 @@ namespace UnityEngine
 
         public AnimationState this[string name] => States().TryGetValue(name, out AnimationState s) ? s : null;
         public IEnumerator GetEnumerator() => new List<AnimationState>(States().Values).GetEnumerator();
-        public int GetClipCount() => clips.Count;
 
         public bool isPlaying
         {
             get { foreach (AnimationState s in States().Values) if (s.enabled) return true; return false; }
         }
-        public bool IsPlaying(string name) => this[name]?.enabled == true;
 
-        public bool Play(PlayMode mode = PlayMode.StopSameLayer)
+        public bool Play()
         {
             if (clip == null) return false;
             int i = clips.IndexOf(clip);
-            return Play(i >= 0 ? clipNames[i] : clip.name, mode);
+            return Play(i >= 0 ? clipNames[i] : clip.name);
         }
 
         /// <summary>Stops the others; a state that is already playing is not rewound.</summary>
-        public bool Play(string animation, PlayMode mode = PlayMode.StopSameLayer)
+        public bool Play(string animation)
         {
             AnimationState state = this[animation];
             if (state == null) return false;
@@ -122,7 +117,7 @@ namespace UnityEngine
         }
 
         /// <summary>No blending here: the clip takes over at once.</summary>
-        public void CrossFade(string animation, float fadeLength = 0.3f, PlayMode mode = PlayMode.StopSameLayer) => Play(animation, mode);
+        public void CrossFade(string animation) => Play(animation);
 
         public void Stop()
         {

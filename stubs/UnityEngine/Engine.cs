@@ -80,14 +80,17 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in list)
                 if (Live(mb) && mb.started) Send(mb, "Update");
             RunCoroutines();
-            foreach (Component c in SceneComponents(true))
+            // One look at the scene serves motion, contacts and animation: what the contact
+            // messages create moves from the next frame on, and what they deactivate is skipped.
+            List<Component> scene = SceneComponents();
+            foreach (Component c in scene)
             {
                 if (c is AI.NavMeshAgent agent) agent.Move(Time.deltaTime);
                 else if (c is Rigidbody rb) rb.Move(Time.deltaTime);
             }
-            Contacts();
-            foreach (Component c in SceneComponents(true))
-                if (c is Animation a) a.Advance(Time.deltaTime);
+            Contacts(scene);
+            foreach (Component c in scene)
+                if (c is Animation a && !a.destroyed && a.gameObject.activeInHierarchy) a.Advance(Time.deltaTime);
             foreach (MonoBehaviour mb in Behaviours())
                 if (Live(mb) && mb.started) Send(mb, "LateUpdate");
             DestroyDue();
@@ -99,22 +102,22 @@ namespace UnityEngine
         static List<MonoBehaviour> Behaviours()
         {
             List<MonoBehaviour> list = new List<MonoBehaviour>();
-            foreach (Component c in SceneComponents(true)) if (c is MonoBehaviour mb && mb.enabled) list.Add(mb);
+            foreach (Component c in SceneComponents()) if (c is MonoBehaviour mb && mb.enabled) list.Add(mb);
             return list;
         }
 
         /// <summary>Components of the scene's objects, depth first in hierarchy order.</summary>
-        internal static List<Component> SceneComponents(bool activeOnly = true)
+        internal static List<Component> SceneComponents()
         {
             List<Component> list = new List<Component>();
-            foreach (GameObject g in roots.ToArray()) Walk(g, list, activeOnly);
+            foreach (GameObject g in roots) Walk(g, list, true);
             return list;
         }
         static void Walk(GameObject g, List<Component> list, bool activeOnly)
         {
             if (g.destroyed || (activeOnly && !g.activeSelf)) return;
             foreach (Component c in g.components) if (!c.destroyed) list.Add(c);
-            foreach (Transform child in g.transform.children.ToArray()) Walk(child.gameObject, list, activeOnly);
+            foreach (Transform child in g.transform.children) Walk(child.gameObject, list, activeOnly);
         }
 
         internal static void AddRoot(GameObject g) { if (!g.asset && !roots.Contains(g)) roots.Add(g); }
@@ -199,11 +202,6 @@ namespace UnityEngine
             coroutines.RemoveAll(c => c.done);
         }
 
-        internal static void StopCoroutines(MonoBehaviour owner)
-        {
-            foreach (Coroutine co in coroutines) if (co.owner == owner) co.done = true;
-        }
-
         internal static void StopCoroutinesIn(GameObject g)
         {
             foreach (Coroutine co in coroutines)
@@ -213,10 +211,10 @@ namespace UnityEngine
 
         // ---- triggers and collisions ----
 
-        static void Contacts()
+        static void Contacts(List<Component> scene)
         {
             List<Collider> cols = new List<Collider>();
-            foreach (Component c in SceneComponents(true)) if (c is Collider col && col.enabled) cols.Add(col);
+            foreach (Component c in scene) if (c is Collider col && col.enabled && !col.destroyed && col.gameObject.activeInHierarchy) cols.Add(col);
             HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
             List<(Collider, Collider, bool)> entered = new List<(Collider, Collider, bool)>();
             for (int i = 0; i < cols.Count; i++)
@@ -245,7 +243,7 @@ namespace UnityEngine
             foreach ((Collider a, Collider b, bool trigger) in entered)
             {
                 if (trigger) { SendAll(a, "OnTriggerEnter", b); SendAll(b, "OnTriggerEnter", a); }
-                else { SendAll(a, "OnCollisionEnter", new Collision(b, a)); SendAll(b, "OnCollisionEnter", new Collision(a, b)); }
+                else { SendAll(a, "OnCollisionEnter", new Collision(b)); SendAll(b, "OnCollisionEnter", new Collision(a)); }
             }
             foreach ((Collider a, Collider b) in left) { SendAll(a, "OnTriggerExit", b); SendAll(b, "OnTriggerExit", a); }
         }
@@ -425,7 +423,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => StandIn.Print("[Debug.Log] " + message);
-        public static void LogWarning(object message) => StandIn.Print("[Debug.LogWarning] " + message);
         public static void LogError(object message) => StandIn.Print("[Debug.LogError] " + message);
         /// <summary>Draws nothing: there is no editor view.</summary>
         public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
@@ -496,7 +493,6 @@ namespace UnityEngine
             Values().TryGetValue(key, out string v) && float.TryParse(v, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float f) ? f : defaultValue;
         public static void SetInt(string key, int value) { Values()[key] = value.ToString(System.Globalization.CultureInfo.InvariantCulture); Save(); }
         public static void SetFloat(string key, float value) { Values()[key] = value.ToString("R", System.Globalization.CultureInfo.InvariantCulture); Save(); }
-        public static bool HasKey(string key) => Values().ContainsKey(key);
         public static void DeleteAll() { Values().Clear(); Save(); }
     }
 }
@@ -506,7 +502,6 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get; internal set; }
-        public int buildIndex { get; internal set; }
     }
 
     public enum LoadSceneMode { Single, Additive }
@@ -519,9 +514,8 @@ namespace UnityEngine.SceneManagement
 
         /// <summary>Loaded at the start of the next frame, as the engine does.</summary>
         public static void LoadScene(string sceneName) => StandIn.RequestScene(sceneName);
-        public static void LoadScene(int sceneBuildIndex) => StandIn.RequestScene(StandIn.buildList[sceneBuildIndex]);
         public static int sceneCountInBuildSettings => StandIn.buildList.Count;
         public static Scene GetActiveScene() =>
-            new Scene { name = StandIn.ActiveScene, buildIndex = StandIn.buildList.IndexOf(StandIn.ActiveScene) };
+            new Scene { name = StandIn.ActiveScene };
     }
 }

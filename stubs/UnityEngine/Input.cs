@@ -29,13 +29,11 @@ namespace UnityEngine
         static HashSet<KeyCode> nextKeys = new HashSet<KeyCode>(), keysDown = new HashSet<KeyCode>();
         static Touch[] touches = new Touch[0];
 
-        public static Vector3 mousePosition { get; set; }
         public static bool GetMouseButton(int button) => held[button];
         public static bool GetMouseButtonDown(int button) => down[button];
         public static bool GetMouseButtonUp(int button) => up[button];
         public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out float v) ? v : 0f;
         public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key);
-        public static bool GetKey(KeyCode key) => keysDown.Contains(key);
         public static int touchCount => touches.Length;
         public static Touch GetTouch(int index) => touches[index];
 

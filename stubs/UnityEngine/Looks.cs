@@ -13,8 +13,6 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float pitch = 1f;
-        public float volume = 1f;
-        public bool loop;
         [NonSerialized] bool playing;
         public bool isPlaying => playing;
         public void Play() => playing = true;
@@ -22,15 +20,8 @@ namespace UnityEngine
         public void PlayOneShot(AudioClip clip, float volumeScale = 1f) { }
     }
 
-    public class Shader : Object { }
-
     /// <summary>A blank material; the parameterless constructor stands in for a material asset.</summary>
-    public class Material : Object
-    {
-        public Color color = Color.white;
-        public Material() { }
-        public Material(Material source) { color = source.color; objectName = source.name; }
-    }
+    public class Material : Object { }
 
     public class Sprite : Object { }
 
@@ -80,7 +71,7 @@ namespace UnityEngine
         {
             get
             {
-                foreach (Component c in StandIn.SceneComponents(true))
+                foreach (Component c in StandIn.SceneComponents())
                     if (c is Camera cam && cam.enabled && cam.gameObject.tag == "MainCamera") return cam;
                 return null;
             }

@@ -6,8 +6,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
-
     public abstract class Collider : Component
     {
         [SerializeField] bool enabledFlag = true;
@@ -46,23 +44,13 @@ namespace UnityEngine
         public Vector3 normal { get; internal set; }
         public float distance { get; internal set; }
         public Collider collider { get; internal set; }
-        public Transform transform => collider?.transform;
-        public Rigidbody rigidbody => collider?.attachedRigidbody;
     }
 
     public class Collision
     {
-        internal Collision(Collider other, Collider self)
-        {
-            collider = other;
-            Rigidbody a = other.attachedRigidbody, b = self.attachedRigidbody;
-            relativeVelocity = (a != null ? a.velocity : Vector3.zero) - (b != null ? b.velocity : Vector3.zero);
-        }
+        internal Collision(Collider other) { collider = other; }
         public Collider collider { get; }
         public GameObject gameObject => collider.gameObject;
-        public Transform transform => collider.transform;
-        public Rigidbody rigidbody => collider.attachedRigidbody;
-        public Vector3 relativeVelocity { get; }
     }
 
     public static class Physics
@@ -72,7 +60,7 @@ namespace UnityEngine
 
         static IEnumerable<Collider> Colliders(int layerMask)
         {
-            foreach (Component c in StandIn.SceneComponents(true))
+            foreach (Component c in StandIn.SceneComponents())
                 if (c is Collider col && col.enabled && (layerMask & (1 << c.gameObject.layer)) != 0) yield return col;
         }
 
@@ -143,17 +131,16 @@ namespace UnityEngine
     {
         public float mass = 1f;
         public bool isKinematic;
-        public bool useGravity = true;
         public Vector3 velocity;
         public Vector3 angularVelocity;
         public float maxAngularVelocity = 7f;
 
         // Forces act over the engine's fixed step of 0.02 s.
-        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) => velocity += force * 0.02f / mass;
+        public void AddForce(Vector3 force) => velocity += force * 0.02f / mass;
         public void AddForce(float x, float y, float z) => AddForce(new Vector3(x, y, z));
-        public void AddRelativeForce(Vector3 force, ForceMode mode = ForceMode.Force) => AddForce(transform.TransformDirection(force));
+        public void AddRelativeForce(Vector3 force) => AddForce(transform.TransformDirection(force));
         public void AddRelativeForce(float x, float y, float z) => AddRelativeForce(new Vector3(x, y, z));
-        public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force)
+        public void AddTorque(Vector3 torque)
         {
             angularVelocity += torque * 0.02f / mass;
             if (angularVelocity.magnitude > maxAngularVelocity) angularVelocity = angularVelocity.normalized * maxAngularVelocity;
@@ -192,13 +179,8 @@ namespace UnityEngine.AI
     public class NavMeshAgent : Behaviour
     {
         public float speed = 3.5f;
-        public float stoppingDistance;
         [NonSerialized] Vector3 target;
         [NonSerialized] bool hasDestination;
-
-        public Vector3 destination { get => target; set => SetDestination(value); }
-        public bool hasPath => hasDestination;
-        public float remainingDistance => hasDestination ? Vector3.Distance(transform.position, target) : 0f;
 
         public bool SetDestination(Vector3 target)
         {
@@ -216,7 +198,7 @@ namespace UnityEngine.AI
             to.y = 0;
             if (to.magnitude > 1e-4f) transform.rotation = Quaternion.LookRotation(to);
             transform.position = Vector3.MoveTowards(pos, target, speed * dt);
-            if (Vector3.Distance(transform.position, target) <= Math.Max(stoppingDistance, 1e-4f)) hasDestination = false;
+            if (Vector3.Distance(transform.position, target) <= 1e-4f) hasDestination = false;
         }
     }
 }
