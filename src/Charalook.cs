@@ -18,7 +18,6 @@ public class Charalook : MonoBehaviour
 
 	private float yaw;
 	private float pitch;
-	private MouseRotate aimed;
 	private MouseRotate turret;
 	private Transform standParent;
 	private Vector3 standPosition;
@@ -38,7 +37,7 @@ public class Charalook : MonoBehaviour
 		transform.localEulerAngles = new Vector3(pitch, yaw, 0);
 
 		RaycastHit hit;
-		aimed = null;
+		MouseRotate aimed = null;
 		if (Physics.Raycast(new Ray(transform.position, transform.forward), out hit, reach) && hit.collider.tag == "Turret") {
 		aimed = hit.collider.GetComponent<MouseRotate>();
 		}
