@@ -26,8 +26,7 @@ public static partial class Scenes
         Build.Text("InfoEnter", canvas).gameObject.AddComponent<InfoEnter>();
         Build.Text("WeaponPrompt", canvas).gameObject.AddComponent<UIShow>().players = player;
 
-        GameObject explosion = StandIn.Prefab("Explosion");
-        explosion.AddComponent<DestroyCos>().czasSamozniszczenia = 1;
+        GameObject explosion = Effect("Explosion", 1);
         DemoTarget("GroundTarget", groundTargetAt, false, explosion, canvas);
         DemoTarget("AirTarget", airTargetAt, true, explosion, canvas);
 

@@ -211,8 +211,7 @@ public static partial class Scenes
 
     static void BuildWaves(int nr, Camera cam)
     {
-        GameObject explosion = StandIn.Prefab("Explosion");
-        explosion.AddComponent<DestroyCos>().czasSamozniszczenia = 1;
+        GameObject explosion = Effect("Explosion", 1);
         Material original = new Material { name = "vehicle" }, predator = new Material { name = "camouflage" };
 
         UruchomWave uw = Build.Add<UruchomWave>("Waves");
@@ -368,6 +367,7 @@ public static partial class Scenes
         return model;
     }
 
+    /// <summary>A prefab (explosion, flash, hole) that removes itself after these seconds.</summary>
     static GameObject Effect(string name, float seconds)
     {
         GameObject g = StandIn.Prefab(name);
