@@ -10,12 +10,6 @@ public class LevelTests
     static ZarzadzanieWrogiem[] Vehicles() =>
         Object.FindObjectsOfType<ZarzadzanieWrogiem>().Where(z => z.typPojazdu != TypPojazdu.cwiczebny).ToArray();
 
-    static string RunUntil(Play p, string text, float seconds)
-    {
-        for (float t = 0; t < seconds && Play.Text("ResultText") != text; t += 0.5f) p.Run("wait 0.5");
-        return Play.Text("ResultText");
-    }
-
     [Fact]
     public void LevelStartsWithTwentyLivesAndEnergyAndArrowsTowardsTheSpawn()
     {
@@ -83,7 +77,7 @@ public class LevelTests
     {
         Play p = new Play("Level_1", Play.Saved(("scenaNr", 1)));
         p.Run("click StartWave");
-        Assert.Equal("FAIL", RunUntil(p, "FAIL", 60));
+        Assert.Equal("FAIL", p.RunUntilResult(60));
         Assert.Equal("0", Play.Text("Lives") ?? "0");
         Assert.False(Play.Shown("NextLevel") || Play.Shown("HUD"));
         Assert.Equal(1, PlayerPrefs.GetInt("przegrana_1"));
@@ -100,7 +94,7 @@ public class LevelTests
     {
         Play p = new Play("Level_0");
         p.Run("click StartWave");
-        Assert.Equal("VICTORY", RunUntil(p, "VICTORY", 60));
+        Assert.Equal("VICTORY", p.RunUntilResult(60));
         // 13 of 20 lives left: more than half, but more than one lost.
         Assert.Equal(2, PlayerPrefs.GetInt("gwiazdki0"));
         Image[] on = Object.FindObjectsOfType<Image>().Where(i => i.enabled && i.name.EndsWith(" on")).ToArray();

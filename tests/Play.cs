@@ -33,6 +33,13 @@ public class Play
         return PlayerPrefs.path;
     }
 
+    /// <summary>Runs half seconds until a level's result shows, for at most this long; returns it.</summary>
+    public string RunUntilResult(float seconds)
+    {
+        for (float t = 0; t < seconds && Text("ResultText") == null; t += 0.5f) Run("wait 0.5");
+        return Text("ResultText");
+    }
+
     public string Output => output.ToString();
     public static string Text(string name) => GameObject.Find(name)?.GetComponent<Text>()?.text;
     public static bool Shown(string name) => GameObject.Find(name) != null;

@@ -238,8 +238,7 @@ public class TurretTests
         Buy(p, "Spot1", TypDzialka.dzialko, 0.1f);
         Buy(p, "Spot2", TypDzialka.rakieta, 0.1f);
         p.Run("click StartWave");
-        for (int i = 0; i < 120 && Play.Text("ResultText") == null; i++) p.Run("wait 0.5");
-        Assert.Equal("VICTORY", Play.Text("ResultText"));
+        Assert.Equal("VICTORY", p.RunUntilResult(60));
 
         p = Level(0);
         Buy(p, "Spot3", TypDzialka.dzialko);
