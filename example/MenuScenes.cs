@@ -1,13 +1,10 @@
 // The Start and Menu scenes, built from the game's own components.
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using UnityEngine.Video;
 
 public static partial class Scenes
 {
-    static bool registered;
-
     /// <summary>The game's build list in order, then the turret pack's Demo outside it.</summary>
     public static void Register()
     {
@@ -15,14 +12,6 @@ public static partial class Scenes
         StandIn.RegisterScene("Menu", BuildMenu);
         RegisterLevels();
         StandIn.RegisterScene("Demo", BuildDemo, false);
-        if (registered) return;
-        registered = true;
-        // The scenes that hold an AnalitykaUnity report themselves once loaded.
-        SceneManager.sceneLoaded += (scene, mode) =>
-        {
-            AnalitykaUnity a = Object.FindObjectOfType<AnalitykaUnity>();
-            if (a != null) a.JakaZaladowanoScene();
-        };
     }
 
     static void BuildStart()
@@ -99,6 +88,8 @@ public static partial class Scenes
 
         BuildPromo(canvas);
         Build.Add<AnalitykaUnity>("AnalitykaUnity");
+        // Sets the time scale back to 1, which a level may have left stopped.
+        Build.Add<CzasStartStop>("CzasStartStop");
     }
 
     /// <summary>The promo of another game: its own UI, video and orthographic camera over the right half.</summary>

@@ -97,6 +97,10 @@ public class ReklamaUniwersalna : MonoBehaviour {
 
 public class AnalitykaUnity : MonoBehaviour {
 
+	void Start () {
+		JakaZaladowanoScene();
+	}
+
 	public void JakaZaladowanoScene(string nazwaSceny = "")
 	{
 		// Without a name the active scene is reported.

@@ -53,8 +53,10 @@ public class MenuTests
         p.Run("wait 0.1");
         Assert.Equal("Level_1", StandIn.ActiveScene);
         Assert.Equal(1, PlayerPrefs.GetInt("scenaNr"));
-        p.Run("key Escape", "wait 0.1");
+        // The menu sets the time back to normal after a level that stopped it.
+        p.Run("click Pause", "key Escape", "wait 0.1");
         Assert.Equal("Menu", StandIn.ActiveScene);
+        Assert.Equal(1f, Time.timeScale);
         Assert.Contains("[Application.Quit]", p.Run("key Escape"));
         Assert.True(StandIn.QuitRequested);
     }
@@ -111,7 +113,9 @@ public class MenuTests
     public void LinksBannerAndTheRotatingRoom()
     {
         Play p = new Play("Menu", Play.Saved(("bylo", 110)));
-        Assert.Contains("[Analytics.CustomEvent] ZaladowanaScena {Menu: 1}", p.Output);
+        p.Run("wait 0.1");
+        // AnalitykaUnity reports its scene once per load.
+        Assert.Single(System.Text.RegularExpressions.Regex.Matches(p.Output, @"ZaladowanaScena \{Menu: 1\}"));
         Assert.Contains("id=com.WeltaRex.LaserBalls", p.Run("wait 0.1", "click LaserBalls"));
         string banner = p.Run("click Banner");
         Assert.Contains("[Analytics.CustomEvent] MojaReklamaKlikniecie {LS_Banner: 1}", banner);

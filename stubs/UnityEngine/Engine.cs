@@ -317,7 +317,6 @@ namespace UnityEngine
             finally { loading = false; }
             Print($"[Scene] {name} loaded");
             foreach (GameObject g in roots.ToArray()) AwakeTree(g);
-            SceneManager.RaiseLoaded();
         }
 
         internal static bool Loading => loading;
@@ -504,14 +503,8 @@ namespace UnityEngine.SceneManagement
         public string name { get; internal set; }
     }
 
-    public enum LoadSceneMode { Single, Additive }
-
     public static class SceneManager
     {
-        /// <summary>Raised once a scene has loaded and its objects have woken.</summary>
-        public static event Events.UnityAction<Scene, LoadSceneMode> sceneLoaded;
-        internal static void RaiseLoaded() => sceneLoaded?.Invoke(GetActiveScene(), LoadSceneMode.Single);
-
         /// <summary>Loaded at the start of the next frame, as the engine does.</summary>
         public static void LoadScene(string sceneName) => StandIn.RequestScene(sceneName);
         public static int sceneCountInBuildSettings => StandIn.buildList.Count;
