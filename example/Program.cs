@@ -135,7 +135,9 @@ public static class Host
         StandIn.Print($"scene {SceneManager.GetActiveScene().name}, timeScale {Time.timeScale.ToString(CultureInfo.InvariantCulture)}");
         foreach (Text t in Object.FindObjectsOfType<Text>())
             if (t.enabled) StandIn.Print($"  text {t.name}: \"{t.text.Replace("\n", "\\n")}\"" + (t.color != Color.white ? $" ({t.color})" : ""));
-        StandIn.Print("  images: " + string.Join(", ", Object.FindObjectsOfType<Image>().Where(i => i.enabled).Select(i => i.name)));
+        Camera cam = Camera.main;
+        if (cam != null) StandIn.Print($"  camera {cam.name} at {cam.transform.position} angles {cam.transform.eulerAngles}");
+        StandIn.Print("  images: " + string.Join(", ", Object.FindObjectsOfType<Image>().Where(i => i.enabled).Select(i => i.name + (i.color != Color.white ? $" ({i.color})" : ""))));
         StandIn.Print("  clickable: " + string.Join(", ", Clickable()));
     }
 
