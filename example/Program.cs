@@ -134,12 +134,14 @@ public static class Host
     {
         StandIn.Print($"scene {SceneManager.GetActiveScene().name}, timeScale {Time.timeScale.ToString(CultureInfo.InvariantCulture)}");
         foreach (Text t in Object.FindObjectsOfType<Text>())
-            if (t.enabled) StandIn.Print($"  text {t.name}: \"{t.text.Replace("\n", "\\n")}\"" + (t.color != Color.white ? $" ({t.color})" : ""));
+            if (t.enabled) StandIn.Print($"  text {t.name}: \"{t.text.Replace("\n", "\\n")}\"" + Colour(t));
         Camera cam = Camera.main;
         if (cam != null) StandIn.Print($"  camera {cam.name} at {cam.transform.position} angles {cam.transform.eulerAngles}");
-        StandIn.Print("  images: " + string.Join(", ", Object.FindObjectsOfType<Image>().Where(i => i.enabled).Select(i => i.name + (i.color != Color.white ? $" ({i.color})" : ""))));
+        StandIn.Print("  images: " + string.Join(", ", Object.FindObjectsOfType<Image>().Where(i => i.enabled).Select(i => i.name + Colour(i))));
         StandIn.Print("  clickable: " + string.Join(", ", Clickable()));
     }
+
+    static string Colour(Graphic g) => g.color != Color.white ? $" ({g.color})" : "";
 
     public static IEnumerable<string> Clickable() =>
         Object.FindObjectsOfType<MonoBehaviour>()
