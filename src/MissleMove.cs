@@ -21,8 +21,8 @@ public class MissleMove : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // if not tracking move in strait line with wobble
-        if(!homingmode)
+        // if not tracking, or the target is gone, move in strait line with wobble
+        if(!homingmode || target == null)
         {
             transform.Translate(0, 0, misslespeed * Time.deltaTime);
             // Each axis turns by a random rate between minturn and maxturn, scaled by frame time,
@@ -49,7 +49,7 @@ public class MissleMove : MonoBehaviour
         if(collision.gameObject.tag != "Missile")
         {
             
-            Quaternion rotation = new Quaternion (0, 0, 0, 0);
+            Quaternion rotation = Quaternion.identity;
             Instantiate(prefab, transform.position, rotation);
             Destroy(gameObject);
         }      

@@ -145,6 +145,13 @@ public class DemoTests
         Assert.All(missiles, m => Assert.True(!m.homingmode && m.transform.position.z < -100));
         p.Run("wait 0.6");
         Assert.Empty(Object.FindObjectsOfType<MissleMove>());
+
+        // Their homing target destroyed on the way, they fly on straight, into the target's body.
+        p = Take("MissileTurret");
+        p.Run("turn 0 1", "wait 0.1", "turn 0 0", "mouse down", "wait 0.03", "mouse up", "wait 1.1");
+        Object.Destroy(Find("HomingZone").gameObject);
+        Assert.DoesNotContain("[Exception]", p.Run("wait 0.2"));
+        Assert.Empty(Object.FindObjectsOfType<MissleMove>());
     }
 
     [Fact]

@@ -203,6 +203,12 @@ namespace UnityEngine
         public Coroutine StartCoroutine(IEnumerator routine) => StandIn.StartCoroutine(this, routine);
     }
 
+    /// <summary>Thrown when a script reads a destroyed object, as the engine does.</summary>
+    public class MissingReferenceException : Exception
+    {
+        public MissingReferenceException(string message) : base(message) { }
+    }
+
     public class YieldInstruction { }
     public sealed class Coroutine : YieldInstruction
     {

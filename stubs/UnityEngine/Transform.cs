@@ -66,7 +66,8 @@ namespace UnityEngine
 
         public Vector3 position
         {
-            get => parentTransform == null ? localPos : parentTransform.TransformPoint(localPos);
+            get => destroyed ? throw new MissingReferenceException("The object of type 'Transform' has been destroyed but you are still trying to access it.")
+                : parentTransform == null ? localPos : parentTransform.TransformPoint(localPos);
             set => localPos = parentTransform == null ? value : parentTransform.InverseTransformPoint(value);
         }
 
