@@ -43,9 +43,9 @@ public class LadujScene : MonoBehaviour
     {
         int iloscMapy = PlayerPrefs.GetInt("scenaNr");
         int maxIloscMap = SceneManager.sceneCountInBuildSettings;
-        // Compares the index with the total scene count, which includes the menu, so the last
-        // index passed may have no matching level scene.
-        if (iloscMapy < maxIloscMap)
+        // The build list is Start, Menu, then the levels, so level n is scene n + 2 and the next
+        // level is scene n + 3; after the last level this goes to the menu.
+        if (iloscMapy + 3 < maxIloscMap)
         {
             panelLoading.SetActive(true);
             textLoading.text = "LOADING LEVEL " + (iloscMapy + 1);

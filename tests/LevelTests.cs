@@ -138,6 +138,11 @@ public class LevelTests
         Assert.False(Play.Shown("NextLevel"));
         p.Run("click MenuButton", "wait 0.1");
         Assert.Equal("Menu", StandIn.ActiveScene);
+        // Past the last level, next level goes to the menu.
+        p = new Play("Level_2", Play.Saved(("scenaNr", 2)));
+        Object.FindObjectOfType<LadujScene>().NextLevel();
+        p.Run("wait 0.1");
+        Assert.Equal("Menu", StandIn.ActiveScene);
     }
 
     [Fact]
