@@ -117,6 +117,8 @@ public class ZnajdzIZniszcz : MonoBehaviour, IPointerClickHandler {
     /// </summary>
     public void Sprzedano () {
         przeciwnicy.Clear();
+        przeciwnicyPredator.Clear();
+        transformNamierzonyPrzeciwnik = null;
         cn.ColliderOnOff(false);
         st = StatusTurreta.Sprzedano;
         czasPodnoszeniaIOpuszczaniaLufyStart = Time.time;
@@ -137,6 +139,8 @@ public class ZnajdzIZniszcz : MonoBehaviour, IPointerClickHandler {
             // turret does not jump between enemies.
             if (transformNamierzonyPrzeciwnik == null || wyjechalZaCollider) {
                 wyjechalZaCollider = false;
+                // A target that left range is let go, even when no other enemy is in range.
+                transformNamierzonyPrzeciwnik = null;
                 // Unity's == treats destroyed objects as null, so this removes enemies that were
                 // destroyed while in range.
                 przeciwnicy.RemoveAll(delegate (Transform item) {

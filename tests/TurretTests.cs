@@ -172,6 +172,33 @@ public class TurretTests
     }
 
     [Fact]
+    public void TurretLetsGoOfATargetThatLeftRangeOrOutlivedASale()
+    {
+        // The target leaves range with no other in range; an enemy that comes later is fought.
+        Play p = Level(0, 300);
+        Buy(p, "Spot1", TypDzialka.dzialko);
+        ZarzadzanieWrogiem gone = Put(TypPojazdu.zwykly, 92, 150, 1000);
+        p.Run("wait 1");
+        gone.transform.position = new Vector3(60, 0, 150);
+        p.Run("wait 0.5");
+        ZarzadzanieWrogiem later = Put(TypPojazdu.zwykly, 100, 162);
+        p.Run("wait 2");
+        Assert.True(later.energia < 100);
+
+        // Sold while fighting, bought again once those enemies left: it fights the next one to come.
+        p = Level(0, 300);
+        Buy(p, "Spot1", TypDzialka.dzialko);
+        ZarzadzanieWrogiem plain = Put(TypPojazdu.zwykly, 92, 150, 1000), predator = Put(TypPojazdu.predator, 93, 148, 1000);
+        p.Run("wait 1", "click Spot1", "click Sell", "click Sell", "wait 4");
+        plain.transform.position = new Vector3(60, 0, 150);
+        predator.transform.position = new Vector3(60, 0, 140);
+        Buy(p, "Spot1", TypDzialka.dzialko);
+        later = Put(TypPojazdu.zwykly, 100, 162);
+        p.Run("wait 2");
+        Assert.True(later.energia < 100);
+    }
+
+    [Fact]
     public void UpgradeShowsTheGainsThenSwapsTheModelAndStopsAtLevelThree()
     {
         Play p = Level(0, 300);
