@@ -38,7 +38,7 @@ public class Flak : MonoBehaviour
 	/// </summary>
 	void OnDestroy () {
 
-		Quaternion spawnRotation = new Quaternion(0,0,0,0);
+		Quaternion spawnRotation = Quaternion.identity;
 		Instantiate(prefab, transform.position, spawnRotation);
 
 	}

@@ -25,8 +25,7 @@ public class PlasmaMove : MonoBehaviour
 		transform.Translate(0, 0, projectilespeed * Time.deltaTime);
 
 		if (stability <= 0.0f) {
-		// An all-zero quaternion is not a valid rotation.
-		Quaternion spawnRotation = new Quaternion(0,0,0,0);
+		Quaternion spawnRotation = Quaternion.identity;
 		Instantiate(prefab, transform.position, spawnRotation);
 
 		Destroy(gameObject);
@@ -39,7 +38,7 @@ public class PlasmaMove : MonoBehaviour
 	/// </summary>
 	void OnCollisionEnter (Collision collision) {
 
-		Quaternion spawnRotation = new Quaternion(0,0,0,0);
+		Quaternion spawnRotation = Quaternion.identity;
 		Instantiate(prefab, transform.position, spawnRotation);
 
 		Destroy(gameObject);
