@@ -24,7 +24,7 @@ public class FPS : MonoBehaviour
             txt.color = Color.red;
 
         // Pads values below 100 with a leading zero, e.g. 45 shows "FPS: 045".
-        if (fps * Time.timeScale < 100)
+        if (fps < 100)
             txt.text = "FPS: " + "0" + ((int)fps).ToString();
         else
             txt.text = "FPS: " + ((int)fps).ToString();

@@ -80,6 +80,7 @@ public class ZarzadzanieWrogiem : MonoBehaviour
         {
             case TypPojazdu.cwiczebny:
                 energiaCwiczebna = energia;
+                maxEnergia = energia;
                 break;            
             case TypPojazdu.predator:
                 tuZmieniamyMaterial = rodzicMaterial.GetComponentsInChildren<Renderer>();
