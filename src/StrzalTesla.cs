@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Damage is applied every frame while locked on, scaled by frame time, so GetSilaStrzalu acts as
-/// damage per second.
+/// While locked on, one frame's damage (GetSilaStrzalu times frame time) is dealt at most once per
+/// 0.1 s; at 60 fps that is about a sixth of GetSilaStrzalu a second, the average TabelaParametrow
+/// gives the tesla (80 gives 13.3).
 /// </summary>
 public class StrzalTesla : MonoBehaviour
 {
@@ -73,8 +74,8 @@ public class StrzalTesla : MonoBehaviour
                                 // Force-field vehicles take a third of tesla damage.
                                 sg /= 3;
                             }
-                            // Unscaled delta time keeps damage per real second the same when the
-                            // time scale changes.
+                            // Unscaled delta time keeps damage per second of game time the same
+                            // when the time scale changes.
                             hitZarz.OdejmijEnergie( sg * Time.unscaledDeltaTime);
                         }
                         else

@@ -103,7 +103,7 @@ public class TurretTests
         Assert.Equal(1f / 5, FirstHit(TypDzialka.dzialko, TypPojazdu.zPolemSilowym), 3);
         Assert.Equal(5f, FirstHit(TypDzialka.laser, TypPojazdu.zwykly), 3);
         Assert.Equal(5f / 1.4f, FirstHit(TypDzialka.laser, TypPojazdu.zPolemSilowym), 3);
-        // The tesla's power is per second, dealt a frame at a time.
+        // A tesla hit deals one frame's worth of its power.
         Assert.Equal(80f / 30, FirstHit(TypDzialka.tesla, TypPojazdu.zwykly), 2);
         Assert.Equal(80f / 3 / 30, FirstHit(TypDzialka.tesla, TypPojazdu.zPolemSilowym), 2);
     }
