@@ -1,114 +1,109 @@
-using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
+using GoogleMobileAds.Api;
 using UnityEngine.SceneManagement;
-using UnityEngine.Analytics;
-using UnityEngine.Video;
-using AOT;
-
-public sealed class MonoPInvokeCallbackAttribute : System.Attribute
-{
-  public MonoPInvokeCallbackAttribute(System.Type type) { }
-} 
-
 
 /// <summary>
-/// Shows once: any nonzero "bylo" in PlayerPrefs marks the promo as seen on this device.
+/// Startup object that survives scene loads, begins loading both ad types, then loads the Menu
+/// scene.
 /// </summary>
-public class ReklamaUniwersalna : MonoBehaviour {
-	
-	private void Awake()
-	{
-		// GetInt returns 0 when the key is missing, so a first launch lands here and the game
-		// canvas stays hidden until the promo closes.
-		if (PlayerPrefs.GetInt("bylo") == 0) 
-		{
-			if (canvasWlasciwy != null)
-			{
-				canvasWlasciwy.SetActive(false);
-			}
-			wlaczony = false;
-			UI.SetActive(false);
-		}
-		else {
-			WylaczReklame();
-		}
-	}
-		
-	void Start () {
-		tytul.text = tytulString;
-		vp.clip = vc;
-	}
+public class Reklama : MonoBehaviour {
 
-	public void WejdzDoSklepu(){
-		Application.OpenURL(link);
-		WylaczReklame();
-	}
+    private InterstitialAd interstitial;
+	private RewardBasedVideoAd rewardBasedVideo;
 
-	public void WylaczReklame(){
-		// Written before Destroy so both exits, closing and the store link, suppress the promo on
-		// later launches.
-		PlayerPrefs.SetInt("bylo",110);
-		if (canvasWlasciwy != null)
-		{
-			canvasWlasciwy.SetActive(true);
-		}
-		Destroy(gameObject);
+    private string apId = "ca-app-pub-0000000000000000~0000000000";
+    private string fullScreenID = "ca-app-pub-0000000000000000/0000000000";
+    private string fullScreenIdNagroda = "ca-app-pub-0000000000000000/1111111111";
+
+
+    GoldZaReklame gzr;
+
+    void Awake()
+    {
+        DontDestroyOnLoad(gameObject);
+    }
+
+    // Use this for initialization
+    void Start()
+    {
+        MobileAds.Initialize(apId);
+
+        interstitial = new InterstitialAd(fullScreenID);
+        AdRequest request = new AdRequest.Builder().Build();
+        interstitial.LoadAd(request);
+
+        rewardBasedVideo = RewardBasedVideoAd.Instance;
+        // Subscribed once here so that each rewarded view gives one reward.
+        rewardBasedVideo.OnAdRewarded += HandleRewardBasedVideoRewarded;
+
+        RequestRewardedVideo();
+
+        SceneManager.LoadScene("Menu");
 	}
 
-	void Update () {
-		// wlaczony makes this run once; UI and video start together.
-		if (!wlaczony && Time.time > czasStart) {
-			wlaczony = true;
-			UI.SetActive(true);
-			vp.Play();
-		}
-		if (krawedz != null) {
-			// Zooms out 0.02 per frame while krawedz is left of the viewport edge, in while
-			// krawedzMargines is right of it; it rests between the two markers.
-			if (kamera.WorldToScreenPoint(krawedz.position).x < Screen.width * kamera.rect.x) {
-				kamera.orthographicSize += 0.02f;
-			}
-			else if (kamera.WorldToScreenPoint(krawedzMargines.position).x > Screen.width * kamera.rect.x) {
-				kamera.orthographicSize -= 0.02f;
-			}
-		}
-	}
+	public void HandleRewardBasedVideoRewarded(object sender, Reward args)
+    {
 
-	public GameObject UI;
-	public string tytulString = "Dunk Time"; //ustaw tę wartość w odniesieniu do aktualnej gry
-	//'tytul' to obiekt ("BannerGotowy"/"Tytul"), gdzie wyświetlany jest tytuł reklamy.
+        // Found lazily because GoldZaReklame lives in later scenes. If none exists, the reward is
+        // dropped.
+        if (gzr == null)
+        {
+            gzr = FindObjectOfType<GoldZaReklame>();
+        }
+        
+        if (gzr != null)
+        {
+            gzr.ReklamaSukces();
+        }
+    }
 
-	public GameObject canvasWlasciwy;
-	public VideoClip vc; 
-	public Sprite obrazekWTle; //tylko referencja, nie używane w programie
-	public SpriteRenderer obrazek;
-	public VideoPlayer vp;
-	public Text tytul;
-    public string link = "https://play.google.com/store/apps/details?id=com.LanmeLia.DunkTime";
-    public Camera kamera;
-	public Transform krawedz;
-	public Transform krawedzMargines;
-	private float czasStart; //ile minęło czasu od gry, do momentu załadowania vidoe/picture
-	private float tyleOdczekajZanimAktywujeszButton = 0.5f; //ile sekund musi zajć zanim button będzie włączony
-        private bool wlaczony; // true, jeśli već fo momentu,w którym playback ma startować
-}
+    /// <summary>
+    /// When nothing is ready, this also starts a new load so a later check can succeed.
+    /// </summary>
+    public bool CzyJestReklamaZnagroda()
+    {
+        if(rewardBasedVideo.IsLoaded())
+        {
+            return true;
+        }
+        else
+        {
+            RequestRewardedVideo();
+            return false;
+        }
+    }
 
+    public void PokazReklameZnagroda()
+    {
+        if(rewardBasedVideo.IsLoaded())
+        {
+            rewardBasedVideo.Show();
+        }
+    }
 
-public class AnalitykaUnity : MonoBehaviour {
+    private void RequestRewardedVideo()
+    {
+        rewardBasedVideo.LoadAd(new AdRequest.Builder().Build(), fullScreenIdNagroda);
+    }
 
-	void Start () {
-		JakaZaladowanoScene();
-	}
+    /// <summary>
+    /// A shown interstitial is replaced at once with a freshly loaded one. When none is ready, it
+    /// retries the load and returns false.
+    /// </summary>
+    public bool NastepnyFullScreen()
+    {
+        if (interstitial.IsLoaded())
+        {
+            interstitial.Show();
+            interstitial = new InterstitialAd(fullScreenID);
+            AdRequest request = new AdRequest.Builder().Build();
+            interstitial.LoadAd(request);
+            return true;
+        }
 
-	public void JakaZaladowanoScene(string nazwaSceny = "")
-	{
-		// Without a name the active scene is reported.
-		if (nazwaSceny == "")
-			nazwaSceny = SceneManager.GetActiveScene().name;
-		Dictionary<string, object> info = new Dictionary<string, object>();
-		info.Add(nazwaSceny, 1);
-		Analytics.CustomEvent("ZaladowanaScena", info);
-	}
+        AdRequest r = new AdRequest.Builder().Build();
+        interstitial.LoadAd(r);
+        return false;
+    }
 
 }
