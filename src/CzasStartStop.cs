@@ -22,7 +22,7 @@ public class CzasStartStop : MonoBehaviour
 
     public void Zwolnij()
     {
-        zapamietajTimeScale = 1; ;
+        zapamietajTimeScale = 1;
         Time.timeScale = zapamietajTimeScale;
     }
 

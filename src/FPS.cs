@@ -25,8 +25,8 @@ public class FPS : MonoBehaviour
 
         // Pads values below 100 with a leading zero, e.g. 45 shows "FPS: 045".
         if (fps < 100)
-            txt.text = "FPS: " + "0" + ((int)fps).ToString();
+            txt.text = "FPS: 0" + (int)fps;
         else
-            txt.text = "FPS: " + ((int)fps).ToString();
+            txt.text = "FPS: " + (int)fps;
     }
 }

@@ -38,8 +38,7 @@ public class Flak : MonoBehaviour
 	/// </summary>
 	void OnDestroy () {
 
-		Quaternion spawnRotation = Quaternion.identity;
-		Instantiate(prefab, transform.position, spawnRotation);
+		Instantiate(prefab, transform.position, Quaternion.identity);
 
 	}
 

@@ -13,7 +13,7 @@ public class LadujScene : MonoBehaviour
     void Start()
     {
         // Keeps the screen awake during play.
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         // A scene with no loading panel goes straight to the menu.
         if (panelLoading != null)
             panelLoading.SetActive(false);

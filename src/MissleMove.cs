@@ -48,9 +48,7 @@ public class MissleMove : MonoBehaviour
         // Missiles touching each other pass without exploding.
         if(collision.gameObject.tag != "Missile")
         {
-            
-            Quaternion rotation = Quaternion.identity;
-            Instantiate(prefab, transform.position, rotation);
+            Instantiate(prefab, transform.position, Quaternion.identity);
             Destroy(gameObject);
         }      
     }

@@ -25,8 +25,7 @@ public class PlasmaMove : MonoBehaviour
 		transform.Translate(0, 0, projectilespeed * Time.deltaTime);
 
 		if (stability <= 0.0f) {
-		Quaternion spawnRotation = Quaternion.identity;
-		Instantiate(prefab, transform.position, spawnRotation);
+		Instantiate(prefab, transform.position, Quaternion.identity);
 
 		Destroy(gameObject);
 
@@ -38,8 +37,7 @@ public class PlasmaMove : MonoBehaviour
 	/// </summary>
 	void OnCollisionEnter (Collision collision) {
 
-		Quaternion spawnRotation = Quaternion.identity;
-		Instantiate(prefab, transform.position, spawnRotation);
+		Instantiate(prefab, transform.position, Quaternion.identity);
 
 		Destroy(gameObject);
 

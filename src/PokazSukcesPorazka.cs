@@ -105,10 +105,9 @@ public class PokazSukcesPorazka : MonoBehaviour {
                 PlayerPrefs.SetInt("gwiazdki" + n, ile);
             }
 
-            string s_data = "Ile Gwiazdek";
             var ev_data = new Dictionary<string, object>();
             ev_data.Add("Level_" + n, ile);
-            Analytics.CustomEvent(s_data, ev_data);
+            Analytics.CustomEvent("Ile Gwiazdek", ev_data);
 
             // A win resets the count of failures since the last win.
             PlayerPrefs.SetInt("przegrana_" + n, 0);
@@ -151,11 +150,10 @@ public class PokazSukcesPorazka : MonoBehaviour {
             tzn++;
             PlayerPrefs.SetInt("przegrana_" + n, tzn);
 
-            string s_data = "Ile Gwiazdek";
             var ev_data = new Dictionary<string, object>();
             // A defeat reports zero stars under the same event name as a win.
             ev_data.Add("Level_" + n, 0);
-            Analytics.CustomEvent(s_data, ev_data);
+            Analytics.CustomEvent("Ile Gwiazdek", ev_data);
 
             
             przegrana.Play();

@@ -23,11 +23,10 @@ public class Projectile : MonoBehaviour
 		// Passes through other bullets and flak so rounds don't collide with each other.
 		if (collision.gameObject.tag != "Bullet" && collision.gameObject.tag != "FlakProj") {
 
-		Quaternion spawnRotation = Quaternion.identity;
 		// Destroy is deferred to the frame's end, so transform.position is still valid on the next
 		// line.
 		Destroy (gameObject);
-		Instantiate(explo, transform.position, spawnRotation);
+		Instantiate(explo, transform.position, Quaternion.identity);
 
 		}
 

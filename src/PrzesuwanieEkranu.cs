@@ -60,10 +60,8 @@ public class PrzesuwanieEkranu : MonoBehaviour {
                     // Measured from where the touch began, not from the last frame, so each
                     // frame's pan grows the further the finger moves from its start.
                     moveVec = -(touch.position - dragStartPos) * speed;
-                    float x = 0f;
-                    float y = 0f;
-                    y = moveVec.y;
-                    x = moveVec.x;
+                    float y = moveVec.y;
+                    float x = moveVec.x;
 
 
                     // Only a drag beyond 3 units on either axis disables the buttons, so small

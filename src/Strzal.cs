@@ -87,10 +87,10 @@ public class Strzal : MonoBehaviour
                         }
 
                         Quaternion dziuraRotacja = Quaternion.FromToRotation(Vector3.forward, hit.normal);
-                        GameObject noweZniszczenie = Instantiate(dziura, hit.point, dziuraRotacja) as GameObject;
+                        GameObject noweZniszczenie = Instantiate(dziura, hit.point, dziuraRotacja);
                         doZniszczenia.Add(noweZniszczenie);
                         Quaternion blyskRotacja = gameObject.transform.rotation;
-                        GameObject nowyBlysk = Instantiate(blysk, gameObject.transform.position, blyskRotacja) as GameObject;
+                        GameObject nowyBlysk = Instantiate(blysk, gameObject.transform.position, blyskRotacja);
 
                         doZniszczenia.Add(nowyBlysk);
                     }

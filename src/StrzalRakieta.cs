@@ -39,7 +39,7 @@ public class StrzalRakieta : MonoBehaviour
 
     private void ZaladujRakiete()
     {
-         rakieta = Instantiate(prefabRakiety, zaczep.transform.position, zaczep.transform.rotation);
+         rakieta = Instantiate(prefabRakiety, zaczep.position, zaczep.rotation);
         rakieta.transform.parent = transform;
         lRakiety = rakieta.GetComponent<LotRakiety>();
 
@@ -71,7 +71,7 @@ public class StrzalRakieta : MonoBehaviour
             
                 // Re-parenting four levels up stops the flying rocket from following the turret's
                 // rotation.
-                rakieta.transform.parent = transform.parent.transform.parent.transform.parent.transform.parent;
+                rakieta.transform.parent = transform.parent.parent.parent.parent;
                 czyWystrzelonoRakiete = true;
                 czyZaladowana = false;
   

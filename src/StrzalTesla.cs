@@ -84,9 +84,6 @@ public class StrzalTesla : MonoBehaviour
                         }
                         aS.Play();
                     }
-                    else
-                    {
-                    }
                 }
             }
             else

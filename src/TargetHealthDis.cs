@@ -26,7 +26,7 @@ public class TargetHealthDis : MonoBehaviour
         if (airtgt == false)
         {
             // get the current dis/en target health counter
-            Target targetcs = (Target)targethol.gameObject.GetComponent(typeof(Target));
+            Target targetcs = targethol.GetComponent<Target>();
             // change to give text to show target info
             text.text = "Health: " + targetcs.health;
         }
@@ -34,7 +34,7 @@ public class TargetHealthDis : MonoBehaviour
         else if (airtgt == true)
         {
             // get the current air target health counter
-            Target targetcs = (Target)targethol.gameObject.GetComponent(typeof(Target));
+            Target targetcs = targethol.GetComponent<Target>();
             // change to give text to show target info
             text.text = "Health: " + targetcs.airhealth; 
         }

@@ -52,12 +52,12 @@ public class UruchomWave : MonoBehaviour {
         string ss = "czasy wavow\n";
         for (int i = 0; i < f.Length; i++)
         {
-            ss += string.Empty + (i + 1).ToString() + ": ";
+            ss += (i + 1) + ": ";
             for (int r = 0; r < f[i].rw.Length; r++)
             {
                 if (f[i].rw[r] != null)
                 {
-                    ss += f[i].rw[r].IleCzasuTrwaWawe().ToString() + " ";
+                    ss += f[i].rw[r].IleCzasuTrwaWawe() + " ";
                     ileWSumieTrwa += f[i].rw[r].SumaPojazdow();
                 }
                 else
@@ -75,7 +75,7 @@ public class UruchomWave : MonoBehaviour {
 
     void WyswietlNrFali(int i)
     {
-        wave.text = (i+1).ToString() + "/" + f.Length.ToString();
+        wave.text = (i+1) + "/" + f.Length;
     }
 
     IEnumerator PuszczamyFale(int nrWaveTmp)

@@ -190,8 +190,7 @@ public class UstawieniaGry : MonoBehaviour {
                     relative.x /= Screen.width;
                     relative.y /= Screen.height;
 
-                    Vector2 r;
-                    r = new Vector2();
+                    Vector2 r = new Vector2();
 
                     float max_x = Mathf.Abs(relative.x);
                     float max_y = Mathf.Abs(relative.y);

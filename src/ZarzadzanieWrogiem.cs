@@ -140,7 +140,7 @@ public class ZarzadzanieWrogiem : MonoBehaviour
                 {
                     float tempTime = Time.time - pierwszeUderzenie;
                     Debug.Log("tyle zabiera energii na sekunde " + ((energiaCwiczebna - energia) / tempTime));
-                    Debug.Log("tyle oddaje strzalow na sekunde " + ((float)liczbaStrzalow / tempTime));
+                    Debug.Log("tyle oddaje strzalow na sekunde " + (liczbaStrzalow / tempTime));
                     Debug.Log("srednia sila strzalu " + ((energiaCwiczebna - energia) / liczbaStrzalow));
                     pierwszeUderzenie = -5;
                 }               

@@ -63,7 +63,7 @@ public class ZnajdzIZniszcz : MonoBehaviour, IPointerClickHandler {
         }
         if (st == StatusTurreta.Ostrzal) {
             int cenaUpgradeTurreta = -1;
-            float cenaZakup = -1;
+            int cenaZakup = -1;
             // Levels run from 0 to 3. At level 3 the upgrade price stays -1, which marks that no
             // upgrade exists.
             if (poziomTurreta < 3) {
@@ -77,8 +77,8 @@ public class ZnajdzIZniszcz : MonoBehaviour, IPointerClickHandler {
                 cenaZakup += tp.IleKosztujeUpgrade(modelTurreta, i);
             }
 
-            cenaZakup = (int)(cenaZakup / 2);
-            img.AktywujButtonyUpgrade(this, mousePos, cenaUpgradeTurreta, (int)cenaZakup, poziomTurreta, modelTurreta);
+            cenaZakup = cenaZakup / 2;
+            img.AktywujButtonyUpgrade(this, mousePos, cenaUpgradeTurreta, cenaZakup, poziomTurreta, modelTurreta);
         }
     }
     /// <summary>
@@ -158,7 +158,7 @@ public class ZnajdzIZniszcz : MonoBehaviour, IPointerClickHandler {
                         float dist = Vector3.Distance(tymObracamyLewoPrawo.position, t.position);
                         if (najblizszy > dist) {
                             najblizszy = dist;
-                            transformNamierzonyPrzeciwnik = t.transform;
+                            transformNamierzonyPrzeciwnik = t;
                         }
                     }
                 }
@@ -168,7 +168,7 @@ public class ZnajdzIZniszcz : MonoBehaviour, IPointerClickHandler {
                         float dist = Vector3.Distance(tymObracamyLewoPrawo.position, t.position);
                         if (najblizszy > dist) {
                             najblizszy = dist;
-                            transformNamierzonyPrzeciwnik = t.transform;
+                            transformNamierzonyPrzeciwnik = t;
                         }
                     }
                 }

@@ -136,11 +136,6 @@ namespace UnityEngine
             foreach (Component c in components) if (!c.destroyed && c is T t) list.Add(t);
             return list.ToArray();
         }
-        public Component GetComponent(Type type)
-        {
-            foreach (Component c in components) if (!c.destroyed && type.IsInstanceOfType(c)) return c;
-            return null;
-        }
 
         /// <summary>Depth first, this object first; children only where they are active.</summary>
         public T GetComponentInChildren<T>() where T : class
@@ -183,7 +178,6 @@ namespace UnityEngine
         public override string name { get => go.name; set => go.name = value; }
         public string tag { get => go.tag; set => go.tag = value; }
         public T GetComponent<T>() where T : class => go.GetComponent<T>();
-        public Component GetComponent(Type type) => go.GetComponent(type);
         public T[] GetComponents<T>() where T : class => go.GetComponents<T>();
         public T GetComponentInChildren<T>() where T : class => go.GetComponentInChildren<T>();
         public T[] GetComponentsInChildren<T>() where T : class => go.GetComponentsInChildren<T>();
