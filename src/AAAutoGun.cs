@@ -7,7 +7,7 @@ public class AAAutoGun : MonoBehaviour {
 	public GameObject shell;
 
 	private MouseRotate rider;
-	private LookDouble dook;
+	private LookDouble lookDouble;
 
 	public GameObject rideobject;
 	public int shootnumber;
@@ -17,7 +17,7 @@ public class AAAutoGun : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		rider = rideobject.GetComponent<MouseRotate>();
-		dook = transform.parent.GetComponent<LookDouble>();
+		lookDouble = transform.parent.GetComponent<LookDouble>();
 	}
 
 	// Update is called once per frame
@@ -25,7 +25,7 @@ public class AAAutoGun : MonoBehaviour {
 		// Set every frame, so the clip plays at five times normal speed.
 		GetComponent<Animation>()["Shoot"].speed = 5.0f;
 		//shooting thingys
-		if(rider.controlled && Input.GetMouseButton(0) && dook.firetime <= 0 && dook.number == shootnumber)
+		if(rider.controlled && Input.GetMouseButton(0) && lookDouble.firetime <= 0 && lookDouble.number == shootnumber)
 		{
 			// Fires only while controlled, left button held, firetime expired and number matching
 			// this gun.
@@ -39,11 +39,11 @@ public class AAAutoGun : MonoBehaviour {
 			// Only shootnumber 0 or 1 calls back; other values call neither.
 			if(shootnumber == 0)
 			{
-				dook.one (0);
+				lookDouble.one (0);
 			}
 			else if(shootnumber == 1)
 			{
-				dook.zero (0);
+				lookDouble.zero (0);
 			}
 		}
 	}

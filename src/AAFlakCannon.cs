@@ -7,7 +7,7 @@ public class AAFlakCannon : MonoBehaviour {
 	public GameObject shell;
 
 	private MouseRotate rider;
-	private LookDouble dook;
+	private LookDouble lookDouble;
 	
 	public GameObject rideobject;
 	public int shootnumber;
@@ -17,7 +17,7 @@ public class AAFlakCannon : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		rider = rideobject.GetComponent<MouseRotate>();
-		dook = transform.parent.GetComponent<LookDouble>();
+		lookDouble = transform.parent.GetComponent<LookDouble>();
 	}
 
 	// Update is called once per frame
@@ -25,7 +25,7 @@ public class AAFlakCannon : MonoBehaviour {
 		// Set every frame, so the firing clip plays at 1.5 times normal speed.
 		GetComponent<Animation>()["FlakShoot"].speed = 1.5f;
 		// Same firing condition as the automatic gun, matched on this shootnumber.
-		if(rider.controlled && Input.GetMouseButton(0) && dook.firetime <= 0 && dook.number == shootnumber)
+		if(rider.controlled && Input.GetMouseButton(0) && lookDouble.firetime <= 0 && lookDouble.number == shootnumber)
 		{
 			GetComponent<AudioSource>().PlayOneShot(shootsound);
 			// Each shot spawns four bullets at one point and rotation.
@@ -40,11 +40,11 @@ public class AAFlakCannon : MonoBehaviour {
 			// Passes 1 where the automatic gun passes 0.
 			if(shootnumber == 0)
 			{
-				dook.one(1);
+				lookDouble.one(1);
 			}
 			else if(shootnumber == 1)
 			{
-				dook.zero(1);
+				lookDouble.zero(1);
 			}
 		}
 	}

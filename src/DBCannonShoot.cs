@@ -6,7 +6,7 @@ public class DBCannonShoot : MonoBehaviour
     [SerializeField] public GameObject flash;
     [SerializeField] public GameObject shell;
     MouseRotate rider;
-    LookDouble dook;
+    LookDouble lookDouble;
     public int shootnumber;
     public AudioClip cashoot;
 
@@ -17,7 +17,7 @@ public class DBCannonShoot : MonoBehaviour
         // The script must sit two levels below the MouseRotate object and one below the LookDouble
         // object; Start throws if either lookup finds nothing.
         rider = transform.parent.parent.GetComponent<MouseRotate>();
-        dook = transform.parent.GetComponent<LookDouble>();
+        lookDouble = transform.parent.GetComponent<LookDouble>();
         // Doubling the clip speed makes the recoil animation finish in half its authored length.
         GetComponent<Animation>()["CannonShoot"].speed = 2.0f;
 
@@ -28,7 +28,7 @@ public class DBCannonShoot : MonoBehaviour
     {
         // Fires only on the turn whose LookDouble.number equals shootnumber, so paired cannons
         // alternate instead of firing together.
-        if (rider.controlled && Input.GetMouseButton(0) && dook.firetime <= 0.0f && dook.number == shootnumber)
+        if (rider.controlled && Input.GetMouseButton(0) && lookDouble.firetime <= 0.0f && lookDouble.number == shootnumber)
         {
             if (rider.controlled)
             {
@@ -41,11 +41,11 @@ public class DBCannonShoot : MonoBehaviour
                 // argument passed is 1 for this weapon.
                 if (shootnumber == 0)
                 {
-                    dook.one(1);
+                    lookDouble.one(1);
                 }
                 if (shootnumber == 1)
                 {
-                    dook.zero(1);
+                    lookDouble.zero(1);
                 }
             }
         }

@@ -8,7 +8,7 @@ public class DBClusterMissile : MonoBehaviour
 	[SerializeField] public GameObject missile;
 	[SerializeField] public GameObject smokemiss;
 	MouseRotate rider;
-	LookDouble dook;
+	LookDouble lookDouble;
 	public int shootnumber;
 	public AudioClip shootsound;
 
@@ -16,13 +16,13 @@ public class DBClusterMissile : MonoBehaviour
 	{
 		// Same hierarchy rule as the other weapons: MouseRotate two parents up, LookDouble one up.
 		rider = transform.parent.parent.GetComponent<MouseRotate>();
-		dook = transform.parent.GetComponent<LookDouble>();
+		lookDouble = transform.parent.GetComponent<LookDouble>();
 	}
 
 	void Update()
 	{
 		// Shares the turn and cooldown held on LookDouble with the paired weapon.
-		if (rider.controlled && Input.GetMouseButton(0) && dook.firetime <= 0.0f && dook.number == shootnumber)
+		if (rider.controlled && Input.GetMouseButton(0) && lookDouble.firetime <= 0.0f && lookDouble.number == shootnumber)
 		{
 			if (rider.controlled)
 			{
@@ -44,11 +44,11 @@ public class DBClusterMissile : MonoBehaviour
 				// Passes 2 for this weapon; with shootnumber 0 the turn goes to 1 and back.
 				if (shootnumber == 0)
 				{
-					dook.one(2);
+					lookDouble.one(2);
 				}
 				if (shootnumber == 1)
 				{
-					dook.zero(2);
+					lookDouble.zero(2);
 				}
 			}
 		}

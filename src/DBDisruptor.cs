@@ -8,20 +8,20 @@ public class DBDisruptor : MonoBehaviour
 	[SerializeField] public GameObject bullet;
 	[SerializeField] public GameObject flash;
 	MouseRotate rider;
-	LookDouble dook;
+	LookDouble lookDouble;
 	public int shootnumber;
 	public AudioClip disshoot;
 	void Start()
 	{
 		rider = transform.parent.parent.GetComponent<MouseRotate>();
-		dook = transform.parent.GetComponent<LookDouble>();
+		lookDouble = transform.parent.GetComponent<LookDouble>();
 	}
 
 	void Update()
 	{
 		// The turn is never handed over here, so while held this fires every frame until firetime
 		// rises.
-		if (rider.controlled && Input.GetMouseButton(0) && dook.firetime <= 0.0f && dook.number == shootnumber)
+		if (rider.controlled && Input.GetMouseButton(0) && lookDouble.firetime <= 0.0f && lookDouble.number == shootnumber)
 		{
 			if (rider.controlled)
 			{

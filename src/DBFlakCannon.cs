@@ -9,20 +9,20 @@ public class DBFlakCannon : MonoBehaviour
 	[SerializeField] public GameObject flash;
 	[SerializeField] public GameObject shell;
 	MouseRotate rider;
-	LookDouble dook;
+	LookDouble lookDouble;
 	public int shootnumber;
 	public AudioClip flakshoot;
 	void Start()
 	{
 		rider = transform.parent.parent.GetComponent<MouseRotate>();
-		dook = transform.parent.GetComponent<LookDouble>();
+		lookDouble = transform.parent.GetComponent<LookDouble>();
 	}
 
 	void Update()
 	{
 		// Nothing here passes the turn or resets firetime, so fire rate depends wholly on
 		// LookDouble.
-		if (rider.controlled && Input.GetMouseButton(0) && dook.firetime <= 0.0f && dook.number == shootnumber)
+		if (rider.controlled && Input.GetMouseButton(0) && lookDouble.firetime <= 0.0f && lookDouble.number == shootnumber)
 		{
 			if (rider.controlled)
 			{

@@ -8,7 +8,7 @@ public class DBMissileBasic : MonoBehaviour
 	[SerializeField] public GameObject missile;
 	[SerializeField] public GameObject smokemiss;
 	MouseRotate rider;
-	LookDouble dook;
+	LookDouble lookDouble;
 	public int shootnumber;
 	public AudioClip shootsound;
 
@@ -17,13 +17,13 @@ public class DBMissileBasic : MonoBehaviour
 	void Start()
 	{
 		rider = transform.parent.parent.GetComponent<MouseRotate>();
-		dook = transform.parent.GetComponent<LookDouble>();
+		lookDouble = transform.parent.GetComponent<LookDouble>();
 	}
 
 	void Update()
 	{
 		// Holding the button fires each frame this check passes, since no turn handoff follows.
-		if (rider.controlled && Input.GetMouseButton(0) && dook.firetime <= 0.0f && dook.number == shootnumber)
+		if (rider.controlled && Input.GetMouseButton(0) && lookDouble.firetime <= 0.0f && lookDouble.number == shootnumber)
 		{
 			if (rider.controlled)
 			{

@@ -8,21 +8,21 @@ public class DBPlasmaCannon : MonoBehaviour
 	[SerializeField] public GameObject projectile;
 	[SerializeField] public GameObject smoker;
 	MouseRotate rider;
-	LookDouble dook;
+	LookDouble lookDouble;
 	public int shootnumber;
 	public AudioClip shootsound;
 
 	void Start()
 	{
 		rider = transform.parent.parent.GetComponent<MouseRotate>();
-		dook = transform.parent.GetComponent<LookDouble>();
+		lookDouble = transform.parent.GetComponent<LookDouble>();
 	}
 
 	void Update()
 	{
 		// Like the other paired weapons, this waits for its turn and for firetime to drop to zero
 		// or below.
-		if (rider.controlled && Input.GetMouseButton(0) && dook.firetime <= 0.0f && dook.number == shootnumber)
+		if (rider.controlled && Input.GetMouseButton(0) && lookDouble.firetime <= 0.0f && lookDouble.number == shootnumber)
 		{
 			if (rider.controlled)
 			{
@@ -43,11 +43,11 @@ public class DBPlasmaCannon : MonoBehaviour
 				// Passes 3 when handing the turn to the other barrel.
 				if (shootnumber == 0)
 				{
-					dook.one(3);
+					lookDouble.one(3);
 				}
 				else if (shootnumber == 1)
 				{
-					dook.zero(3);
+					lookDouble.zero(3);
 				}				
 			}
 		}

@@ -21,11 +21,11 @@ public class DBShredder : MonoBehaviour
 	/// </summary>
 	public bool delayed;
 	public AudioClip shootsound;
-	LookDouble dook;
+	LookDouble lookDouble;
 	void Start()
     {
 		rider = transform.parent.parent.GetComponent<MouseRotate>();
-		dook = transform.parent.GetComponent<LookDouble>();
+		lookDouble = transform.parent.GetComponent<LookDouble>();
 		// Doubling speed keeps the animation within the faster firing cycle.
 		GetComponent<Animation>()["ShredderShoot"].speed = 2.0f;
 		
@@ -39,7 +39,7 @@ public class DBShredder : MonoBehaviour
         {
 			if (rider.controlled)
             {
-				if (dook.number == shootnumber && dook.firetime <= 0.0f)
+				if (lookDouble.number == shootnumber && lookDouble.firetime <= 0.0f)
 				{
 					GetComponent<Animation>().Play("ShredderShoot");
 					// Three bullets form a small triangle: one high right, one low left, one low
@@ -57,11 +57,11 @@ public class DBShredder : MonoBehaviour
 					// paired weapon.
 					if (shootnumber == 0)
 					{
-						dook.one(1);
+						lookDouble.one(1);
 					}
 					if (shootnumber == 1)
 					{
-						dook.zero(1);
+						lookDouble.zero(1);
 					}
 				}
 				

@@ -50,16 +50,16 @@ public class LookDouble : MonoBehaviour
     }
 
     /// <summary>
-    /// Both set number and restart firetime; the numbs argument is ignored.
+    /// Both set number and restart firetime; the weapon argument is ignored.
     /// </summary>
-    public void zero (int numbs) {
+    public void zero (int weapon) {
 
     	number = 0;
 
     	firetime = attackspeed;
 
     }
-    public void one (int numbs) {
+    public void one (int weapon) {
 
     	number = 1;
 
