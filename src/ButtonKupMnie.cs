@@ -49,13 +49,13 @@ public class ButtonKupMnie : MonoBehaviour {
     }
 
     Vector2 PozycjaInfoOBroni(){
-        Vector2 DoJakiejPozRodzicaZajacOBYc = Vector2.zero;
+        Vector2 pozycja = Vector2.zero;
         // Panel shifts a third of screen width toward the centre and 20 up; with width 900, parent
         // x 800 gives 500 and parent x 100 gives 400.
-        int czy =  tRodzica.position.x > Screen.width/2? 1:-1;
-        DoJakiejPozRodzicaZajacOBYc.x = tRodzica.position.x - Screen.width/3*czy;
-        DoJakiejPozRodzicaZajacOBYc.y = tRodzica.position.y + 20;
-        return DoJakiejPozRodzicaZajacOBYc;
+        int sign =  tRodzica.position.x > Screen.width/2? 1:-1;
+        pozycja.x = tRodzica.position.x - Screen.width/3*sign;
+        pozycja.y = tRodzica.position.y + 20;
+        return pozycja;
     }
 
     /// <summary>

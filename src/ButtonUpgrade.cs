@@ -147,11 +147,11 @@ public class ButtonUpgrade : MonoBehaviour {
     /// </summary>
     private Vector2 PozycjaInfoOBroni()
     {
-        Vector2 v2 = Vector2.zero;
+        Vector2 pozycja = Vector2.zero;
         int sign = tRodzica.position.x > Screen.width / 2 ? 1 : -1;
-        v2.x = tRodzica.position.x - Screen.width / 3 * sign;
-        v2.y = tRodzica.position.y + 20;
-        return v2;
+        pozycja.x = tRodzica.position.x - Screen.width / 3 * sign;
+        pozycja.y = tRodzica.position.y + 20;
+        return pozycja;
     }
 
     /// <summary>

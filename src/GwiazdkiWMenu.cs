@@ -16,14 +16,14 @@ public class GwiazdkiWMenu : MonoBehaviour
         t = GetComponentInChildren<Text>();
         t.text = "Mission " + (scenaNr + 1);
 
-        int ilePIOpoprzednim = 0;
+        int ileGwiazdekPoprzedniej = 0;
 
         // Mission 0 is always open; any other mission is locked until the previous one has at
         // least one star.
         if (scenaNr > 0)
-            ilePIOpoprzednim = PlayerPrefs.GetInt("gwiazdki" + (scenaNr - 1));
+            ileGwiazdekPoprzedniej = PlayerPrefs.GetInt("gwiazdki" + (scenaNr - 1));
 
-        if (scenaNr > 0 && ilePIOpoprzednim == 0)
+        if (scenaNr > 0 && ileGwiazdekPoprzedniej == 0)
         {
             zamkniete.enabled = true;
             Button b = GetComponent<Button>();

@@ -36,14 +36,14 @@ public class IleMamGolda : MonoBehaviour
     Text upgradeText;
     Text upgradeTextMaloKasy;
     Text sellText;
-    Text kupDzialko0;
-    Text kupRakieta1;
-    Text kupTesla2;
-    Text kupLaser3;
-    Text kupDzialko0MaloKasy;
-    Text kupRakieta1MaloKasy;
-    Text kupTesla2MaloKasy;
-    Text kupLaser3MaloKasy;
+    Text kupDzialko;
+    Text kupRakieta;
+    Text kupTesla;
+    Text kupLaser;
+    Text kupDzialkoMaloKasy;
+    Text kupRakietaMaloKasy;
+    Text kupTeslaMaloKasy;
+    Text kupLaserMaloKasy;
     TabelaParametrow tp;
     private bool dzialko;
     private bool rakiety;
@@ -56,7 +56,7 @@ public class IleMamGolda : MonoBehaviour
     private bool czyWTrakcieZakupow;
     private bool czyWTrakcieUpgrade;
     private ZnajdzIZniszcz ziz;
-    private Vector2 v2;
+    private Vector2 pozycjaPanelu;
     private ButtonKupMnie bkmDzialko;
     private ButtonKupMnie bkmRakiety;
     private ButtonKupMnie bkmTesla;
@@ -81,28 +81,28 @@ public class IleMamGolda : MonoBehaviour
         forsa = ug.ileGoldaNaStart;
         tx = GetComponent<Text>();
         tx.text = forsa + "";
-        kupDzialko0 = buttonDzialko.GetComponentInChildren<Text>();
-        kupRakieta1 = buttonRakiety.GetComponentInChildren<Text>();
-        kupTesla2 = buttonTesla.GetComponentInChildren<Text>();
-        kupLaser3 = buttonLaser.GetComponentInChildren<Text>();
-        kupDzialko0MaloKasy = buttonDzialkoMaloKasy.GetComponentInChildren<Text>();
-        kupRakieta1MaloKasy = buttonRakietyMaloKasy.GetComponentInChildren<Text>();
-        kupTesla2MaloKasy = buttonTeslaMaloKasy.GetComponentInChildren<Text>();
-        kupLaser3MaloKasy = buttonLaserMaloKasy.GetComponentInChildren<Text>();
+        kupDzialko = buttonDzialko.GetComponentInChildren<Text>();
+        kupRakieta = buttonRakiety.GetComponentInChildren<Text>();
+        kupTesla = buttonTesla.GetComponentInChildren<Text>();
+        kupLaser = buttonLaser.GetComponentInChildren<Text>();
+        kupDzialkoMaloKasy = buttonDzialkoMaloKasy.GetComponentInChildren<Text>();
+        kupRakietaMaloKasy = buttonRakietyMaloKasy.GetComponentInChildren<Text>();
+        kupTeslaMaloKasy = buttonTeslaMaloKasy.GetComponentInChildren<Text>();
+        kupLaserMaloKasy = buttonLaserMaloKasy.GetComponentInChildren<Text>();
         // Prices are read once at start, so later table changes are not reflected on the buttons.
         kosztDzialka = tp.IleKosztujeZakup(TypDzialka.dzialko);
         kosztRakiety = tp.IleKosztujeZakup(TypDzialka.rakieta);
         kosztTesli = tp.IleKosztujeZakup(TypDzialka.tesla);
         kosztLasera = tp.IleKosztujeZakup(TypDzialka.laser);
         
-        kupDzialko0.text = "" + kosztDzialka;
-        kupDzialko0MaloKasy.text = kupDzialko0.text;
-        kupRakieta1.text = "" + kosztRakiety;
-        kupRakieta1MaloKasy.text = kupRakieta1.text;
-        kupTesla2.text = "" + kosztTesli;
-        kupTesla2MaloKasy.text = kupTesla2.text;
-        kupLaser3.text = "" + kosztLasera;
-        kupLaser3MaloKasy.text = kupLaser3.text;
+        kupDzialko.text = "" + kosztDzialka;
+        kupDzialkoMaloKasy.text = kupDzialko.text;
+        kupRakieta.text = "" + kosztRakiety;
+        kupRakietaMaloKasy.text = kupRakieta.text;
+        kupTesla.text = "" + kosztTesli;
+        kupTeslaMaloKasy.text = kupTesla.text;
+        kupLaser.text = "" + kosztLasera;
+        kupLaserMaloKasy.text = kupLaser.text;
         bkmDzialko = buttonDzialko.GetComponent<ButtonKupMnie>();
         bkmRakiety = buttonRakiety.GetComponent<ButtonKupMnie>();
         bkmTesla = buttonTesla.GetComponent<ButtonKupMnie>();
@@ -159,13 +159,13 @@ public class IleMamGolda : MonoBehaviour
 
     /// <summary>
     /// Builds both panels from the current state. A panel is shown only with a selected spot and a
-    /// non-zero position, so v2 = zero acts as "nothing open".
+    /// non-zero position, so pozycjaPanelu = zero acts as "nothing open".
     /// </summary>
     private void ZbadajCoMozeBycWyswietlone()
     {
-        if (czyWTrakcieZakupow && ziz != null && v2 != Vector2.zero)
+        if (czyWTrakcieZakupow && ziz != null && pozycjaPanelu != Vector2.zero)
         {
-            panelZakup.transform.position = v2;
+            panelZakup.transform.position = pozycjaPanelu;
             przyciskPodSpodemZ.SetActive(true);
             lacznikZakup.SetActive(true);
             bkmDzialko.ziz = ziz;
@@ -241,12 +241,12 @@ public class IleMamGolda : MonoBehaviour
             lacznikZakup.SetActive(false);
         }
 
-        if (czyWTrakcieUpgrade && ziz != null && v2 != Vector2.zero)
+        if (czyWTrakcieUpgrade && ziz != null && pozycjaPanelu != Vector2.zero)
         {
-            panelUpgrade.transform.position = v2;
+            panelUpgrade.transform.position = pozycjaPanelu;
             przyciskPodSpodemU.SetActive(true);
             lacznikUpgrade.SetActive(true);
-            lacznikUpgrade.transform.position = v2;
+            lacznikUpgrade.transform.position = pozycjaPanelu;
 
             bu.ziz = ziz;
             bs.ziz = ziz;
@@ -291,7 +291,8 @@ public class IleMamGolda : MonoBehaviour
 
 
     /// <summary>
-    /// Clears the selection and redraws, which hides everything because ziz is null and v2 is zero.
+    /// Clears the selection and redraws, which hides everything because ziz is null and
+    /// pozycjaPanelu is zero.
     /// </summary>
     public void DezaktywujButtony()
     {
@@ -302,15 +303,15 @@ public class IleMamGolda : MonoBehaviour
         ziz = null;
         czyWTrakcieZakupow = false;
         czyWTrakcieUpgrade = false;
-        v2 = Vector2.zero;
+        pozycjaPanelu = Vector2.zero;
         ZbadajCoMozeBycWyswietlone();
     }
 
-    public void AktywujButtonyKupowania(ZnajdzIZniszcz zizT, Vector2 v2T)
+    public void AktywujButtonyKupowania(ZnajdzIZniszcz zizT, Vector2 pozycjaPaneluT)
     {
         czyWTrakcieZakupow = true;
         ziz = zizT;
-        v2 = v2T;
+        pozycjaPanelu = pozycjaPaneluT;
         // Buttons are reset to their default state after the panel is drawn so none stays armed
         // from a previous spot.
         ZbadajCoMozeBycWyswietlone();
@@ -324,7 +325,7 @@ public class IleMamGolda : MonoBehaviour
     /// Defaults of -1 hide the upgrade and show -1 as the sale price; callers should pass real
     /// values.
     /// </summary>
-    public void AktywujButtonyUpgrade(ZnajdzIZniszcz zizT, Vector2 v2T, int kosztupgradeT = -1, int cenaSprzedazyT = -1, int poziomDzialkaTmp = 0, TypDzialka tDzialka = TypDzialka.dzialko)
+    public void AktywujButtonyUpgrade(ZnajdzIZniszcz zizT, Vector2 pozycjaPaneluT, int kosztupgradeT = -1, int cenaSprzedazyT = -1, int poziomDzialkaTmp = 0, TypDzialka tDzialka = TypDzialka.dzialko)
     {
         td = tDzialka;
         poziomDzialka = poziomDzialkaTmp;
@@ -332,7 +333,7 @@ public class IleMamGolda : MonoBehaviour
         cenaSprzedazy = cenaSprzedazyT;
         czyWTrakcieUpgrade = true;
         ziz = zizT;
-        v2 = v2T;
+        pozycjaPanelu = pozycjaPaneluT;
         ZbadajCoMozeBycWyswietlone();
         bu.UstawDefault();
         // Opens the info panel for the current level at once; the price goes white via

@@ -23,12 +23,12 @@ public class LadujScene : MonoBehaviour
 
     public void ZaladujScenePonownie()
     {
-        int iloscMapy = PlayerPrefs.GetInt("scenaNr");
-        textLoading.text = "LOADING LEVEL " + (iloscMapy + 1);
+        int nrMapy = PlayerPrefs.GetInt("scenaNr");
+        textLoading.text = "LOADING LEVEL " + (nrMapy + 1);
         panelLoading.SetActive(true);
         // Scene names follow "Level_" plus the saved index; the label shows it plus one, e.g.
         // index 0 reads "LEVEL 1".
-        SceneManager.LoadScene("Level_" + iloscMapy);
+        SceneManager.LoadScene("Level_" + nrMapy);
     }
 
     public void ZapiszWKtoraMapeWszedles(int nrMapy)
@@ -41,15 +41,15 @@ public class LadujScene : MonoBehaviour
 
     public void NextLevel()
     {
-        int iloscMapy = PlayerPrefs.GetInt("scenaNr");
-        int maxIloscMap = SceneManager.sceneCountInBuildSettings;
+        int nrMapy = PlayerPrefs.GetInt("scenaNr");
+        int iloscScen = SceneManager.sceneCountInBuildSettings;
         // The build list is Start, Menu, then the levels, so level n is scene n + 2 and the next
         // level is scene n + 3; after the last level this goes to the menu.
-        if (iloscMapy + 3 < maxIloscMap)
+        if (nrMapy + 3 < iloscScen)
         {
             panelLoading.SetActive(true);
-            textLoading.text = "LOADING LEVEL " + (iloscMapy + 1);
-            ZapiszWKtoraMapeWszedles(iloscMapy + 1);
+            textLoading.text = "LOADING LEVEL " + (nrMapy + 1);
+            ZapiszWKtoraMapeWszedles(nrMapy + 1);
         }
         else
             LadujMenu();

@@ -4,7 +4,7 @@ public class MissleMove : MonoBehaviour
 {
     public float misslespeed;
     public GameObject prefab;
-    float missilehalfspeed;
+    float homingspeed;
     public Transform target;
     public bool homingmode;
     public float minturn;
@@ -15,7 +15,7 @@ public class MissleMove : MonoBehaviour
     void Start()
     {
         // Homing missiles fly at a third of misslespeed, e.g. 30 becomes 10.
-        missilehalfspeed = misslespeed / 3;
+        homingspeed = misslespeed / 3;
     }
 
     // Update is called once per frame
@@ -37,7 +37,7 @@ public class MissleMove : MonoBehaviour
             Vector3 direction = target.position - transform.position;
             // At speed 1 and 60 fps, each frame closes about a sixtieth of the remaining angle.
             transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(direction.normalized), Time.deltaTime * speed);
-            transform.Translate(0, 0, missilehalfspeed * Time.deltaTime);
+            transform.Translate(0, 0, homingspeed * Time.deltaTime);
             
         }
         Destroy(gameObject, 5);

@@ -7,35 +7,35 @@ using UnityEngine.UI;
 /// </summary>
 public class MruganieStart : MonoBehaviour {
 
-    private Image i;
+    private Image obrazek;
 
     private float coIleZmianaKoloru = 0.4f;
 
-    private float czasTmp;
+    private float czasZmianyKoloru;
 
     private bool czyZolty;
 
 	// Use this for initialization
 	void Start () {
-        i = GetComponent<Image>();
-        czasTmp = Time.time + coIleZmianaKoloru;
+        obrazek = GetComponent<Image>();
+        czasZmianyKoloru = Time.time + coIleZmianaKoloru;
 	}
 	
 	// Update is called once per frame
 	void Update () {
-		if(Time.time > czasTmp)
+		if(Time.time > czasZmianyKoloru)
         {
             if(!czyZolty)
             {
                 czyZolty = true;
-                i.color = Color.yellow;
-                czasTmp = Time.time + coIleZmianaKoloru;
+                obrazek.color = Color.yellow;
+                czasZmianyKoloru = Time.time + coIleZmianaKoloru;
             }
             else
             {
                 czyZolty = false;
-                i.color = Color.white;
-                czasTmp = Time.time + coIleZmianaKoloru;
+                obrazek.color = Color.white;
+                czasZmianyKoloru = Time.time + coIleZmianaKoloru;
             }
         }
 	}

@@ -5,9 +5,9 @@ public class ObracanieDoKamery : MonoBehaviour {
 	// Update is called once per frame
 	void LateUpdate () {
 
-        Vector3 dd = Camera.main.transform.position;
+        Vector3 pozycjaKamery = Camera.main.transform.position;
         // Uses the camera's x and y but keeps its own z.
-        transform.LookAt(new Vector3(dd.x, dd.y, transform.position.z));
+        transform.LookAt(new Vector3(pozycjaKamery.x, pozycjaKamery.y, transform.position.z));
 
 	}
 }

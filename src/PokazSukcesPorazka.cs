@@ -57,16 +57,16 @@ public class PokazSukcesPorazka : MonoBehaviour {
     /// Shows the result screen, updates this level's saved stars and failure count, and sends an
     /// analytics event. The level number is the saved "scenaNr".
     /// </summary>
-    public void PokazSukces(bool s)
+    public void PokazSukces(bool sukces)
     {
 
         int n = PlayerPrefs.GetInt("scenaNr");
 
-        if (s)
+        if (sukces)
         {
-            KoniecSciezkiOdejmijZycie part = FindObjectOfType<KoniecSciezkiOdejmijZycie>();
+            KoniecSciezkiOdejmijZycie koniecSciezki = FindObjectOfType<KoniecSciezkiOdejmijZycie>();
             int ileZycia = ug.ileZyciaNaStart;
-            int gracznaStanieZycia = part.zycieGracza;
+            int gracznaStanieZycia = koniecSciezki.zycieGracza;
 
             // One star for any life left, one for more than half the starting lives, and one for
             // losing at most one life. With 10 starting lives, 6 left gives two stars and 9 left
@@ -146,9 +146,9 @@ public class PokazSukcesPorazka : MonoBehaviour {
                 gwiazkiOFF[i].enabled = true;
             }
 
-            int tzn = PlayerPrefs.GetInt("przegrana_" + n);
-            tzn++;
-            PlayerPrefs.SetInt("przegrana_" + n, tzn);
+            int ilePrzegranych = PlayerPrefs.GetInt("przegrana_" + n);
+            ilePrzegranych++;
+            PlayerPrefs.SetInt("przegrana_" + n, ilePrzegranych);
 
             var ev_data = new Dictionary<string, object>();
             // A defeat reports zero stars under the same event name as a win.

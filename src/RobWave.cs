@@ -41,14 +41,14 @@ public class RobWave : MonoBehaviour {
     /// </summary>
     public float IleCzasuTrwaWawe()
     {
-        float r = 0f;
+        float czas = 0f;
         for(int i = 0; i < jf.Length; i++)
         {
-            r += jf[i].ile * jf[i].jakCzesto + jf[i].kiedyNastepny;
+            czas += jf[i].ile * jf[i].jakCzesto + jf[i].kiedyNastepny;
         }
 
 
-        return r;
+        return czas;
     }
 
     public void WyslijWrogow()
@@ -58,13 +58,13 @@ public class RobWave : MonoBehaviour {
 
     public int SumaPojazdow()
     {
-        int i = 0;
+        int suma = 0;
         for(int j = 0; j < jf.Length; j++)
         {
-            i += jf[j].ile;
+            suma += jf[j].ile;
         }
 
-        return i;
+        return suma;
     }
 
     void Awake()

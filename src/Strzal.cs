@@ -51,22 +51,22 @@ public class Strzal : MonoBehaviour
 
     private void Update()
     {
-        float statekTarg2 = Vector3.Distance(zaczep.position, transform.position);
+        float odlegloscTeraz = Vector3.Distance(zaczep.position, transform.position);
         // Fires only while the muzzle point is at least 0.1 units closer to the pivot than it was
         // at Start, i.e. while the barrel is recoiled; padlStrzal limits this to one shot per
         // recoil.
-        if (odleglosc - statekTarg2 > 0.1f)
+        if (odleglosc - odlegloscTeraz > 0.1f)
         {
             if (!padlStrzal)
             {
                 // The ray reaches 3 units past the targeting radius so a target at the edge of
                 // range is still hit.
-                Vector3 vTemp = transform.TransformDirection(Vector3.forward) * (promien + 3);
+                Vector3 kierunek = transform.TransformDirection(Vector3.forward) * (promien + 3);
 
-                Debug.DrawRay(gameObject.transform.position, vTemp, Color.green);
+                Debug.DrawRay(gameObject.transform.position, kierunek, Color.green);
 
                 RaycastHit hit = new RaycastHit();
-                Ray ray = new Ray(gameObject.transform.position, vTemp);
+                Ray ray = new Ray(gameObject.transform.position, kierunek);
 
                 if (Physics.Raycast(ray, out hit, promien + 3, mask.value))
                 {
@@ -110,14 +110,14 @@ public class Strzal : MonoBehaviour
                     ZarzadzanieWrogiem hitZarz = hit.collider.GetComponent<ZarzadzanieWrogiem>();
                     if (hitZarz != null)
                     {
-                        float sg = ziz.GetSilaStrzalu();
+                        float silaStrzalu = ziz.GetSilaStrzalu();
                         if (laser)
                         {
                             // Force-field vehicles take the laser hit divided by 1.4; cannon hits
                             // on them are divided by 5 below.
                             if (hitZarz.typPojazdu == TypPojazdu.zPolemSilowym)
                             {
-                                sg /= 1.4f;
+                                silaStrzalu /= 1.4f;
                             }
 
                             // A laser hit turns off the predator material and changes the type to
@@ -132,11 +132,11 @@ public class Strzal : MonoBehaviour
                         {
                             if (hitZarz.typPojazdu == TypPojazdu.zPolemSilowym)
                             {
-                                sg /= 5f;
+                                silaStrzalu /= 5f;
                             }
                         }
                   
-                        hitZarz.OdejmijEnergie(sg );
+                        hitZarz.OdejmijEnergie(silaStrzalu );
                     }
                     else
                     {

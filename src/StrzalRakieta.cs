@@ -58,9 +58,9 @@ public class StrzalRakieta : MonoBehaviour
         else
         if (ziz.CzyCelNamierzony() && lRakiety != null && czyWystrzelonoRakiete == false)
         {
-            Vector3 vTemp = transform.TransformDirection(Vector3.forward) * promien;
+            Vector3 kierunek = transform.TransformDirection(Vector3.forward) * promien;
             RaycastHit hit = new RaycastHit();
-            Ray ray = new Ray(gameObject.transform.position, vTemp);
+            Ray ray = new Ray(gameObject.transform.position, kierunek);
     
 
 

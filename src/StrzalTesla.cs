@@ -40,12 +40,12 @@ public class StrzalTesla : MonoBehaviour
                 // flicker between frames.
                 if (Time.time > minimalnyCzasWylaczeniaTesliTmp)
                 {
-                    Vector3 vTemp = transform.TransformDirection(Vector3.forward) * promien;
+                    Vector3 kierunek = transform.TransformDirection(Vector3.forward) * promien;
 
-                    Debug.DrawRay(gameObject.transform.position, vTemp, Color.green);
+                    Debug.DrawRay(gameObject.transform.position, kierunek, Color.green);
 
                     RaycastHit hit = new RaycastHit();
-                    Ray ray = new Ray(gameObject.transform.position, vTemp);
+                    Ray ray = new Ray(gameObject.transform.position, kierunek);
 
                     if (Physics.Raycast(ray, out hit, promien, mask.value))
                     {
@@ -68,15 +68,15 @@ public class StrzalTesla : MonoBehaviour
                         ZarzadzanieWrogiem hitZarz = hit.collider.GetComponent<ZarzadzanieWrogiem>();
                         if (hitZarz != null)
                         {
-                            float sg = ziz.GetSilaStrzalu();
+                            float silaStrzalu = ziz.GetSilaStrzalu();
                             if (hitZarz.typPojazdu == TypPojazdu.zPolemSilowym)
                             {
                                 // Force-field vehicles take a third of tesla damage.
-                                sg /= 3;
+                                silaStrzalu /= 3;
                             }
                             // Unscaled delta time keeps damage per second of game time the same
                             // when the time scale changes.
-                            hitZarz.OdejmijEnergie( sg * Time.unscaledDeltaTime);
+                            hitZarz.OdejmijEnergie( silaStrzalu * Time.unscaledDeltaTime);
                         }
                         else
                         {

@@ -46,29 +46,28 @@ public class UruchomWave : MonoBehaviour {
 
         WyswietlNrFali(0);
 
-        // Despite the name, this adds up the number of vehicles across all waves, which the result
-        // screen expects.
-        int ileWSumieTrwa = 0;
-        string ss = "czasy wavow\n";
+        // Adds up the number of vehicles across all waves, which the result screen expects.
+        int ilePojazdowWSumie = 0;
+        string czasyFal = "czasy wavow\n";
         for (int i = 0; i < f.Length; i++)
         {
-            ss += (i + 1) + ": ";
+            czasyFal += (i + 1) + ": ";
             for (int r = 0; r < f[i].rw.Length; r++)
             {
                 if (f[i].rw[r] != null)
                 {
-                    ss += f[i].rw[r].IleCzasuTrwaWawe() + " ";
-                    ileWSumieTrwa += f[i].rw[r].SumaPojazdow();
+                    czasyFal += f[i].rw[r].IleCzasuTrwaWawe() + " ";
+                    ilePojazdowWSumie += f[i].rw[r].SumaPojazdow();
                 }
                 else
                 {
-                    ss += "null ";
+                    czasyFal += "null ";
                 }
             }
-            ss += "\n";
+            czasyFal += "\n";
         }
-        psp.IlePojazdowSieSpodziewamy(ileWSumieTrwa);
-        Debug.Log(ss);
+        psp.IlePojazdowSieSpodziewamy(ilePojazdowWSumie);
+        Debug.Log(czasyFal);
         // Shows the arrows for the first wave with no timeout, until the player starts it.
         WlaczStrzalki(0, false);
     }
@@ -163,13 +162,13 @@ public class UruchomWave : MonoBehaviour {
         }
 
       //  ustawiam strzałki
-        int i2 = 0;
+        int nrStrzalki = 0;
         foreach (Transform t in starty)
         {
             // There must be at least as many arrow objects as distinct spawn points in a wave.
-            ug.tStart[i2] = t;
-            ug.strzalka[i2].SetActive(true);
-            i2++;
+            ug.tStart[nrStrzalki] = t;
+            ug.strzalka[nrStrzalki].SetActive(true);
+            nrStrzalki++;
         }
         ug.WlaczPokazywanie(czyOdliczac);
     }

@@ -101,12 +101,12 @@ public class UstawieniaGry : MonoBehaviour {
         }
 
 
-        float dariumZobn = PlayerPrefs.GetFloat("energia" + scenaNr);
+        float zapisaneObnizenie = PlayerPrefs.GetFloat("energia" + scenaNr);
         // The saved reduction is only used if it is at most 30%; a win stores 60, which is above
         // it and so gives no reduction.
-        if (dariumZobn <= maxProcentObnizeniaEnergii)
+        if (zapisaneObnizenie <= maxProcentObnizeniaEnergii)
         {
-            oIleObnizycEnergie = dariumZobn;
+            oIleObnizycEnergie = zapisaneObnizenie;
             Debug.Log("obnizona energia wroga o: " + oIleObnizycEnergie + "%");
         }
 
@@ -152,11 +152,11 @@ public class UstawieniaGry : MonoBehaviour {
         }
         else
         {            
-            float tmp = PlayerPrefs.GetFloat("energia" + scenaNr);            
-            if (tmp < maxProcentObnizeniaEnergii)
+            float zapisaneObnizenie = PlayerPrefs.GetFloat("energia" + scenaNr);            
+            if (zapisaneObnizenie < maxProcentObnizeniaEnergii)
             {
                 // Each loss makes enemies 5% weaker, up to 30%: 0, 5, ... 30.
-                PlayerPrefs.SetFloat("energia" + scenaNr, tmp + 5);
+                PlayerPrefs.SetFloat("energia" + scenaNr, zapisaneObnizenie + 5);
             }            
         }
     }

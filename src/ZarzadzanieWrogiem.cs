@@ -84,10 +84,10 @@ public class ZarzadzanieWrogiem : MonoBehaviour
                 break;            
             case TypPojazdu.predator:
                 tuZmieniamyMaterial = rodzicMaterial.GetComponentsInChildren<Renderer>();
-                Renderer tempStart = GetComponent<Renderer>();
-                if (tempStart != null)
+                Renderer rendererPojazdu = GetComponent<Renderer>();
+                if (rendererPojazdu != null)
                 {
-                    tempStart.material = materialPredator;
+                    rendererPojazdu.material = materialPredator;
                 }
                 foreach (Renderer rz in tuZmieniamyMaterial)
                 {
@@ -109,10 +109,10 @@ public class ZarzadzanieWrogiem : MonoBehaviour
     {
         if (typPojazdu != TypPojazdu.predator) return;
         typPojazdu = TypPojazdu.zwykly;
-        Renderer tempBack = GetComponent<Renderer>();
-        if (tempBack != null)
+        Renderer rendererPojazdu = GetComponent<Renderer>();
+        if (rendererPojazdu != null)
         {
-            tempBack.material = materialOryginal;
+            rendererPojazdu.material = materialOryginal;
         }
         foreach (Renderer rz in tuZmieniamyMaterial)
         {
@@ -120,9 +120,9 @@ public class ZarzadzanieWrogiem : MonoBehaviour
         }
     }
 
-    public void OdejmijEnergie(float i)
+    public void OdejmijEnergie(float ile)
     {
-        energia -= i;
+        energia -= ile;
         switch (typPojazdu)
         {
             case TypPojazdu.cwiczebny:
@@ -138,9 +138,9 @@ public class ZarzadzanieWrogiem : MonoBehaviour
                 // per shot.
                 if (Time.time > pierwszeUderzenie + 120)
                 {
-                    float tempTime = Time.time - pierwszeUderzenie;
-                    Debug.Log("tyle zabiera energii na sekunde " + ((energiaCwiczebna - energia) / tempTime));
-                    Debug.Log("tyle oddaje strzalow na sekunde " + (liczbaStrzalow / tempTime));
+                    float czasOstrzalu = Time.time - pierwszeUderzenie;
+                    Debug.Log("tyle zabiera energii na sekunde " + ((energiaCwiczebna - energia) / czasOstrzalu));
+                    Debug.Log("tyle oddaje strzalow na sekunde " + (liczbaStrzalow / czasOstrzalu));
                     Debug.Log("srednia sila strzalu " + ((energiaCwiczebna - energia) / liczbaStrzalow));
                     pierwszeUderzenie = -5;
                 }               

@@ -57,9 +57,9 @@ public class ZnajdzIZniszcz : MonoBehaviour, IPointerClickHandler {
     }
 
     public void OnPointerClick (PointerEventData eventData) {
-        Vector2 mousePos = Camera.main.WorldToScreenPoint(gameObject.transform.position);
+        Vector2 pozycjaNaEkranie = Camera.main.WorldToScreenPoint(gameObject.transform.position);
         if (st == StatusTurreta.Start) {
-            img.AktywujButtonyKupowania(this, mousePos);
+            img.AktywujButtonyKupowania(this, pozycjaNaEkranie);
         }
         if (st == StatusTurreta.Ostrzal) {
             int cenaUpgradeTurreta = -1;
@@ -78,7 +78,7 @@ public class ZnajdzIZniszcz : MonoBehaviour, IPointerClickHandler {
             }
 
             cenaZakup = cenaZakup / 2;
-            img.AktywujButtonyUpgrade(this, mousePos, cenaUpgradeTurreta, cenaZakup, poziomTurreta, modelTurreta);
+            img.AktywujButtonyUpgrade(this, pozycjaNaEkranie, cenaUpgradeTurreta, cenaZakup, poziomTurreta, modelTurreta);
         }
     }
     /// <summary>
@@ -178,24 +178,24 @@ public class ZnajdzIZniszcz : MonoBehaviour, IPointerClickHandler {
 
                 // The target is flattened to the pivot's height, so this pivot only turns left and
                 // right.
-                Vector3 vector3testowy2 = new Vector3(transformNamierzonyPrzeciwnik.position.x, tymObracamyLewoPrawo.position.y,
+                Vector3 celNaWysokosciObrotu = new Vector3(transformNamierzonyPrzeciwnik.position.x, tymObracamyLewoPrawo.position.y,
                     transformNamierzonyPrzeciwnik.position.z);
                 // The turn is capped at deltaTime * 3 radians per frame, which is about 3 rad/s.
-                Vector3 vp = Vector3.RotateTowards(
+                Vector3 kierunek = Vector3.RotateTowards(
                     tymObracamyLewoPrawo.forward,
-                    vector3testowy2 - tymObracamyLewoPrawo.position,
+                    celNaWysokosciObrotu - tymObracamyLewoPrawo.position,
                     Time.deltaTime * szybkoscObracaniaDzialka,
                     0.0F);
 
-                tymObracamyLewoPrawo.rotation = Quaternion.LookRotation(vp);
+                tymObracamyLewoPrawo.rotation = Quaternion.LookRotation(kierunek);
 
                 // The ray follows the current facing, not the target. Shooting starts only once
                 // the turret has turned onto something in the mask.
-                Vector3 vector3test = tymObracamyLewoPrawo.TransformDirection(Vector3.forward) * promienRazenia;
+                Vector3 kierunekStrzalu = tymObracamyLewoPrawo.TransformDirection(Vector3.forward) * promienRazenia;
 
-                Debug.DrawRay(tymObracamyLewoPrawo.position, vector3test, Color.blue);
+                Debug.DrawRay(tymObracamyLewoPrawo.position, kierunekStrzalu, Color.blue);
                 RaycastHit hitTest = new RaycastHit();
-                Ray ray = new Ray(tymObracamyLewoPrawo.position, vector3test);
+                Ray ray = new Ray(tymObracamyLewoPrawo.position, kierunekStrzalu);
                 if (Physics.Raycast(ray, out hitTest, promienRazenia, mask.value)) {
                     // A shot fires only after the previous shot animation ends, so the animation
                     // length sets the fire rate.
