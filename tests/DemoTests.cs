@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// The turret pack's Demo scene (jobs 19-23), driven through the example's commands.
+// The turret pack's Demo scene, driven through the example's commands.
 public class DemoTests
 {
     static Transform Find(string name) => GameObject.Find(name).transform;
@@ -32,7 +32,7 @@ public class DemoTests
     }
 
     [Fact]
-    public void Job19_PointingPromptsEnterTakesAndGivesBackKeysSwapWeapons()
+    public void PointingPromptsEnterTakesAndGivesBackKeysSwapWeapons()
     {
         Play p = new Play("Demo");
         p.Run("wait 0.1");
@@ -60,7 +60,7 @@ public class DemoTests
     }
 
     [Fact]
-    public void Job20_TakenTurretTurnsAndTiltsWithinLimitsOthersStayRadarSpins()
+    public void TakenTurretTurnsAndTiltsWithinLimitsOthersStayRadarSpins()
     {
         Play p = Take("HeavyTurret");
         Transform[] turning = Object.FindObjectsOfType<MouseRotate>().Select(m => m.transform)
@@ -83,7 +83,7 @@ public class DemoTests
     }
 
     [Fact]
-    public void Job21_HeldButtonFiresTheTakenTurretsWeaponsAsTheirScriptsSay()
+    public void HeldButtonFiresTheTakenTurretsWeaponsAsTheirScriptsSay()
     {
         Play p = new Play("Demo");
         p.Run("mouse down", "wait 0.5", "mouse up");
@@ -118,7 +118,7 @@ public class DemoTests
     }
 
     [Fact]
-    public void Job22_RoundsFlyHitAndBurstOrExpireMissilesHomeOnTheAirTarget()
+    public void RoundsFlyHitAndBurstOrExpireMissilesHomeOnTheAirTarget()
     {
         // Every turret's rounds reach the ground target ahead and hurt it.
         new Play("Demo");
@@ -155,7 +155,7 @@ public class DemoTests
     }
 
     [Fact]
-    public void Job23_TargetHealthDropsWithHitsExplodesAtZeroAndComesBack()
+    public void TargetHealthDropsWithHitsExplodesAtZeroAndComesBack()
     {
         Play p = Take("HeavyTurret");
         p.Run("mouse down", "wait 0.03", "mouse up", "wait 0.8");

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 7-9 and 14-18: level set-up, waves, enemies, the result, time, energy for an advert, camera,
+// Level set-up, waves, enemies, the result, time, energy for an advert, camera,
 // and the small pieces each level uses.
 public class LevelTests
 {

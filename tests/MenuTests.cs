@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 1-6: start-up, the mission list, scene loading, progress, rate us, cross-promotion.
+// Start-up, the mission list, scene loading, progress, rate us, cross-promotion.
 public class MenuTests
 {
     const string Store = "https://play.google.com/store/apps/details?id=com.PelraNex.TowerDefence3DDesertStrike";

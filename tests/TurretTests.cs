@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 10-13: buying, fighting, upgrading and selling turrets on a level's spots.
+// Buying, fighting, upgrading and selling turrets on a level's spots.
 public class TurretTests
 {
     static readonly string[] names = { "Cannon", "Laser", "Tesla", "Rocket" };
